@@ -1,0 +1,48 @@
+namespace JStudio.FieldTypeDesigners
+{
+    using JStudioBase.FieldTypeDesigners;
+    using System.Runtime.CompilerServices;
+
+    internal class DateTimeFieldTypeDesigner : CommonFieldTypeDesigner
+    {
+        public override JStudioBase.FieldTypes.TableField createFieldData()
+        {
+            return new JStudio.FieldTypes.DateTimeTableField { Designer = this };
+        }
+
+        public override string ToString()
+        {
+            return ResourceStrings.FIELD_TYPE_DATE_TIME;
+        }
+
+        public override bool canHandleThisType(JStudioBase.FieldTypes.TableField field)
+        {
+            // The comparison is on the full type-name string and breaks if DateTimeTableField is
+            // renamed or moved.
+            return (field.GetType().ToString() == "JStudio.FieldTypes.DateTimeTableField");
+        }
+
+        public override string getFieldDataTypeName()
+        {
+            return "DateTimeTableField";
+        }
+
+        /// <summary>
+        /// Date/time fields get no filter control. Search stays allowed but starts unchecked, so
+        /// the user has to opt in.
+        /// </summary>
+        public override void activateDesigner()
+        {
+            frmNewField thisPointer = frmNewField.thisPointer;
+            thisPointer.chkUseFilterControl.Checked = false;
+            thisPointer.chkUseFilterControl.Enabled = false;
+            thisPointer.chkUseInSearch.Checked = false;
+            thisPointer.chkUseInSearch.Enabled = true;
+        }
+
+        public override string getTypeHint()
+        {
+            return ResourceStrings.TYPE_HINT_DATETIME;
+        }
+    }
+}

@@ -1,0 +1,123 @@
+namespace JStudio.FieldTypeDesigners
+{
+    using JStudioBase.FieldTypeDesigners;
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+    using System.Xml;
+
+    internal class LongTextFieldTypeDesigner : BuiltInFieldTypeDesigner
+    {
+        public override JStudioBase.FieldTypes.TableField createFieldData()
+        {
+            return new JStudio.FieldTypes.LongTextTableField { Designer = this };
+        }
+
+        public override string getFieldDataTypeName()
+        {
+            return "LongTextTableField";
+        }
+
+        public override string ToString()
+        {
+            return ResourceStrings.FIELD_TYPE_LONG_TEXT;
+        }
+
+        /// <summary>
+        /// Long text can't be filtered but is searched by default. The grbLongText panel is shown
+        /// only if the form contains it.
+        /// </summary>
+        public override void activateDesigner()
+        {
+            frmNewField thisPointer = frmNewField.thisPointer;
+            thisPointer.chkUseFilterControl.Checked = false;
+            thisPointer.chkUseFilterControl.Enabled = false;
+            thisPointer.chkUseInSearch.Checked = true;
+            thisPointer.chkUseInSearch.Enabled = true;
+            Control control = base.FindControl("grbLongText");
+            if (control != null)
+            {
+                control.Visible = true;
+            }
+        }
+
+        /// <summary>
+        /// Hides grbLongText so it doesn't remain visible under another designer. A missing control
+        /// is ignored.
+        /// </summary>
+        public override void deactivateDesigner()
+        {
+            Control control = base.FindControl("grbLongText");
+            if (control != null)
+            {
+                control.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// Copies the form's settings into the field. NumericUpDown.Value is decimal, and the int
+        /// casts drop any fraction.
+        /// </summary>
+        public override void readFieldData(JStudioBase.FieldTypes.TableField field)
+        {
+            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
+            frmNewField thisPointer = frmNewField.thisPointer;
+            field2.Columns = (int) thisPointer.nudLongTextColumns.Value;
+            field2.Rows = (int) thisPointer.nudLongTextRows.Value;
+            field2.UseHTMLEditor = thisPointer.chkHTMLEditor.Checked;
+        }
+
+        /// <summary>
+        /// Assigning NumericUpDown.Value throws ArgumentOutOfRangeException outside the control's
+        /// Minimum and Maximum. Stored Columns and Rows must fit those ranges.
+        /// </summary>
+        public override void showFieldData(JStudioBase.FieldTypes.TableField field)
+        {
+            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
+            frmNewField thisPointer = frmNewField.thisPointer;
+            thisPointer.nudLongTextColumns.Value = field2.Columns;
+            thisPointer.nudLongTextRows.Value = field2.Rows;
+            thisPointer.chkHTMLEditor.Checked = field2.UseHTMLEditor;
+        }
+
+        public override bool canHandleThisType(JStudioBase.FieldTypes.TableField field)
+        {
+            return (field.GetType().ToString() == "JStudio.FieldTypes.LongTextTableField");
+        }
+
+        public override void saveToXml(XmlDocument xmlDocument, XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
+        {
+            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
+            XmlWriter.addAttribute(xmlDocument, xmlNode, "Columns", field2.Columns.ToString());
+            XmlWriter.addAttribute(xmlDocument, xmlNode, "Rows", field2.Rows.ToString());
+            // The flag is written as "Yes" or "No". readFromXml treats anything other than exactly
+            // "Yes" as false.
+            XmlWriter.addAttribute(xmlDocument, xmlNode, "HTML", field2.UseHTMLEditor ? "Yes" : "No");
+        }
+
+        public override void readFromXml(XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
+        {
+            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
+            // The defaults are set before parsing so a failed parse leaves usable values. If
+            // Columns parses but Rows fails, Columns keeps the parsed number and Rows stays 10.
+            field2.Columns = 80;
+            field2.Rows = 10;
+            try
+            {
+                // A missing attribute falls back to "80" or "10". Non-numeric or overflowing text
+                // throws, and the catch below swallows it.
+                field2.Columns = int.Parse(XmlWriter.getXmlNodeStringAttribute(xmlNode, "Columns", "80"));
+                field2.Rows = int.Parse(XmlWriter.getXmlNodeStringAttribute(xmlNode, "Rows", "10"));
+            }
+            catch (Exception)
+            {
+            }
+            field2.UseHTMLEditor = XmlWriter.getXmlNodeStringAttribute(xmlNode, "HTML", "No") == "Yes";
+        }
+
+        public override string getTypeHint()
+        {
+            return ResourceStrings.TYPE_HINT_LONG_TEXT;
+        }
+    }
+}

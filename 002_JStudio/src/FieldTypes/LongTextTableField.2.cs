@@ -1,0 +1,172 @@
+namespace JStudio.FieldTypes
+{
+    using JStudioBase;
+    using JStudioBase.FieldTypes;
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Text;
+
+    internal partial class LongTextTableField : TableField
+    {
+        /// <summary>
+        /// The column is NOT NULL with no DEFAULT clause, so every insert must supply a value.
+        /// </summary>
+        public override string generateFieldSQL()
+        {
+            return string.Format("`{0}` text NOT NULL", this.strFieldName);
+        }
+
+        /// <summary>
+        /// Produces "{table alias}.{field} AS  {camel-case name}". The doubled space has no effect
+        /// in SQL.
+        /// </summary>
+        public override string generateFieldSQLinView(ComponentTable table)
+        {
+            return string.Format("{2}.{0} AS  {1}", this.strFieldName, this.getCamelCaseName(), table.getAliasName());
+        }
+
+        /// <summary>
+        /// Emits one anchor per field. Its id is the table's ViewsAlias and its text is the
+        /// camel-case name plus ".php".
+        /// </summary>
+        public override string getEditLinksView(ComponentTable table)
+        {
+            StringBuilder builder = new StringBuilder();
+            builder.AppendFormat("\t\t<a id=\"{0}\">{1}.php</a>\n", table.ViewsAlias, this.getCamelCaseName());
+            return builder.ToString();
+        }
+
+        public override string getFormField(ComponentTable table)
+        {
+            Project project = Project.Current();
+            string str = string.Format("COM_{0}_FORM_{1}_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
+            string str2 = string.Format("COM_{0}_FORM_{1}_{2}_DESC", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
+            StringBuilder builder = new StringBuilder();
+            builder.AppendFormat("\t\t\t\t<div class=\"control-group\">\n", new object[0]);
+            object[] args = new object[] { this.strFieldName, Helper.xmlEscape(this.strLabel) };
+            // Doubled braces are String.Format escapes and come out as single braces in the
+            // template.
+            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\">{{$this->form->getLabel('{0}') us}}</div>\n", args);
+            builder.AppendFormat("\t\t\t\t\t<div class=\"controls\">{{$this->form->getInput('{0}\')}}</div>\n", this.strFieldName);
+            builder.AppendFormat("\t\t\t\t</div>\n", new object[0]);
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Returns attribute text to splice into a form field element. The HTML-editor flag is
+        /// checked before the text type. Plain, or any type not listed, yields an empty string.
+        /// </summary>
+        private string generateEditorTypeStatement()
+        {
+            if (this.blnUseHTMLEditor)
+            {
+                return "\r\n\t\t\teditor=\"";
+            }
+            if (this.enumTextType == eLongTextType.Plain)
+            {
+                return "";
+            }
+            if (this.enumTextType == eLongTextType.HTML)
+            {
+                return "\r\n\t\t\teditor=\"";
+            }
+            if (this.enumTextType == eLongTextType.NewLineToBreak)
+            {
+                return "\r\n\t\t\teditor=\\\"";
+            }
+            if (this.enumTextType == eLongTextType.NewLineToParagraph)
+            {
+                return "\r\n\t\t\teditor=\\\"";
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Returns link attribute text by link type. A type not listed here yields an empty string.
+        /// </summary>
+        private string generateLinkTypeStatement()
+        {
+            if (this.enumHyperLink == eLinkType.VisibleWhenNotEmpty)
+            {
+                return "\r\n\t\t\tlink=\"url\"";
+            }
+            if (this.enumHyperLink == eLinkType.AlwaysInvisible)
+            {
+                return "\r\n\t\t\tI";
+            }
+            if (this.enumHyperLink == eLinkType.AlwaysVisible)
+            {
+                return "\r\n\t\t\tlink=\"url\"";
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Only Joomla 2.5 gets a heading; other versions return an empty string. In the language
+        /// key the label is upper-cased with spaces removed, so "Full Text" becomes
+        /// "..._HEADING_FULLTEXT".
+        /// </summary>
+        public override string getListColumnHeading(ComponentTable table, string strColumnTitle)
+        {
+            Project project = Project.Current();
+            StringBuilder builder = new StringBuilder();
+            if (project.JoomlaVersion == JoomlaVersion.Joomla25)
+            {
+                string str = string.Format("COM_{0}_{1}_HEADING_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), this.strLabel.ToUpper().Replace(" ", ""));
+                builder.Append("\t\t\t\t<th width=\"auto\" class=\"nowrap\">\n");
+                builder.AppendFormat("\t\t\t\t\t<?php echo JHtml::_('grid.sort',  '{0}', '{1}', $listDirn, $listOrder);?>\n", str, this.getSelectFieldStatement(table.PhysicalName));
+                builder.Append("\t\t\t\t</th>\n");
+            }
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Only Joomla 2.5 produces a cell. The output passes through htmlspecialchars, so any
+        /// markup in the text shows as literal characters.
+        /// </summary>
+        public override string getListColumnCell(ComponentTable table, bool blnEditLink)
+        {
+            Project project = Project.Current();
+            StringBuilder builder = new StringBuilder();
+            if (project.JoomlaVersion == JoomlaVersion.Joomla25)
+            {
+                builder.Append("\t\t\t\t<td>\n");
+                builder.Append("\t\t\t\t\t<?php\n");
+                builder.AppendFormat("\t\t\t\t\tif (strpos($item->{0}, '<br />') === false)\n", this.strFieldName);
+                builder.AppendFormat("\t\t\t\t\t\t$item->text = substr($item->{0}, 0, self::$textLimit);\n", this.strFieldName);
+                builder.Append("\t\t\t\t\telse\n");
+                // The cut runs to textLimit+20 so that a "<br />" just past the limit can still be
+                // found. Only text before the first break is kept. Example with textLimit 100:
+                // "Hello<br />World" becomes "Hello". If the break lies beyond the cut, the
+                // pattern doesn't match and the whole cut text is kept.
+                builder.AppendFormat("\t\t\t\t\t\t$item->text = preg_replace('~^(.*?)(<br />)(.*)$~', '$1', substr($item->{0}, 0, self::$textLimit+20));\n", this.strFieldName);
+                builder.Append("\t\t\t\t\t?>\n");
+                builder.Append("\t\t\t\t\t\t<?php echo htmlspecialchars($item->text); ?>\n");
+                builder.Append("\t\t\t\t</td>\n");
+            }
+            return builder.ToString();
+        }
+
+        public override string getFullForm(ComponentTable table)
+        {
+            Project project = Project.Current();
+            string str = string.Format("COM_{0}_FORM_{1}_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
+            string str2 = string.Format("COM_{0}_FORM_{1}_{2}_DESC", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
+            StringBuilder builder = new StringBuilder();
+            builder.AppendFormat("\t\t\t\t<div class=\"control-group\">\n", new object[0]);
+            object[] args = new object[] { this.strFieldName, Helper.xmlEscape(this.strLabel) };
+            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\">{{$this->form->getLabel('{0}') us}}</div>\n", args);
+            builder.AppendFormat("\t\t\t\t\t<div class=\"controls\">{{$this->form->getInput('{0}\')}}</div>\n", this.strFieldName);
+            builder.AppendFormat("\t\t\t\t</div>\n", new object[0]);
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Long-text columns are placed in the middle of the list layout.
+        /// </summary>
+        public override eListPosition getListPosition(ComponentTable table)
+        {
+            return eListPosition.Medium;
+        }
+    }
+}
