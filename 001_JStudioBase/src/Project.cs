@@ -9,7 +9,7 @@ namespace JStudioBase
     /**
      * Joomla! version of the project
      */
-    public enum JoomlaVersion { JoomlaVersion25 = 25, JoomlaVersion30 = 30 }
+    public enum JoomlaVersion { Joomla25 = 25, Joomla30 = 30 }
 
     /**
      * Kind of the project
@@ -150,7 +150,7 @@ namespace JStudioBase
             // The constructor defaults are Joomla 2.5, language en-GB and extension version 1.0;
             // every list starts empty rather than null, so the add, remove and lookup methods can
             // iterate without null checks.
-            version = JoomlaVersion.JoomlaVersion25;
+            version = JoomlaVersion.Joomla25;
             strLanguage = "en-GB";
             strVersion = "1.0";
 

@@ -908,7 +908,7 @@ namespace JStudio
 
         /// <summary>
         /// Fills the ordering and filter placeholders in view.html.php. Fields are grouped by list
-        /// position (InfoLeft, then Normal, then InfoRight) and keep table order inside each group,
+        /// position (Left, then Center, then Right) and keep table order inside each group,
         /// so column order follows the position, not the declaration.
         /// </summary>
         private static void prepareListView(string strFile, ComponentTable table)
@@ -925,21 +925,21 @@ namespace JStudio
             List<TableField> lfields = new List<TableField>();
             foreach (TableField field in table.Fields)
             {
-                if (field.getListPosition(table) == TableField.eListPosition.InfoLeft)
+                if (field.getListPosition(table) == TableField.eListPosition.Left)
                 {
                     lfields.Add(field);
                 }
             }
             foreach (TableField field in table.Fields)
             {
-                if (field.getListPosition(table) == TableField.eListPosition.Normal)
+                if (field.getListPosition(table) == TableField.eListPosition.Center)
                 {
                     lfields.Add(field);
                 }
             }
             foreach (TableField field in table.Fields)
             {
-                if (field.getListPosition(table) == TableField.eListPosition.InfoRight)
+                if (field.getListPosition(table) == TableField.eListPosition.Right)
                 {
                     lfields.Add(field);
                 }
@@ -1028,21 +1028,21 @@ namespace JStudio
             List<TableField> lfields = new List<TableField>();
             foreach (TableField field in table.Fields)
             {
-                if (field.getListPosition(table) == TableField.eListPosition.InfoLeft)
+                if (field.getListPosition(table) == TableField.eListPosition.Left)
                 {
                     lfields.Add(field);
                 }
             }
             foreach (TableField field in table.Fields)
             {
-                if (field.getListPosition(table) == TableField.eListPosition.Normal)
+                if (field.getListPosition(table) == TableField.eListPosition.Center)
                 {
                     lfields.Add(field);
                 }
             }
             foreach (TableField field in table.Fields)
             {
-                if (field.getListPosition(table) == TableField.eListPosition.InfoRight)
+                if (field.getListPosition(table) == TableField.eListPosition.Right)
                 {
                     lfields.Add(field);
                 }

@@ -23,7 +23,7 @@ namespace JStudio
             addAttribute(xmlDocument, root, "Name", project.ProjectName);
             addAttribute(xmlDocument, root, "Version", project.Version);
             addAttribute(xmlDocument, root, "Type", project.ProjectType.ToString());
-            addAttribute(xmlDocument, root, "JoomlaVersion", project.JoomlaVersion == JoomlaVersion.V25 ? "2.5" : (project.JoomlaVersion == JoomlaVersion.V30 ? "3.0" : ""));
+            addAttribute(xmlDocument, root, "JoomlaVersion", project.JoomlaVersion == JoomlaVersion.Joomla25 ? "2.5" : (project.JoomlaVersion == JoomlaVersion.Joomla30 ? "3.0" : ""));
             addAttribute(xmlDocument, root, "language", project.Language);
 
             // Subnode for other project attributes
@@ -68,7 +68,7 @@ namespace JStudio
             addAttribute(xmlDocument, root, "Name", "");
             addAttribute(xmlDocument, root, "Version", "1.0");
             addAttribute(xmlDocument, root, "Type", project.ProjectType.ToString());
-            addAttribute(xmlDocument, root, "JoomlaVersion", project.JoomlaVersion == JoomlaVersion.V25 ? "2.5" : (project.JoomlaVersion == JoomlaVersion.V30 ? "3.0" : ""));
+            addAttribute(xmlDocument, root, "JoomlaVersion", project.JoomlaVersion == JoomlaVersion.Joomla25 ? "2.5" : (project.JoomlaVersion == JoomlaVersion.Joomla30 ? "3.0" : ""));
             addAttribute(xmlDocument, root, "language", project.Language);
 
             // Subnode for other project attributes
@@ -171,8 +171,8 @@ namespace JStudio
                     project.Version = getXmlNodeStringAttribute(root, "Version", "1.0");
                     string joomlaVersion = getXmlNodeStringAttribute(root, "JoomlaVersion", "2.5");
                     // Any value other than "2.5", including "3.0" or an unknown string, loads as
-                    // V30.
-                    project.JoomlaVersion = (joomlaVersion == "2.5" ? JoomlaVersion.V25 : JoomlaVersion.V30);
+                    // Joomla30.
+                    project.JoomlaVersion = (joomlaVersion == "2.5" ? JoomlaVersion.Joomla25 : JoomlaVersion.Joomla30);
                     project.Language = getXmlNodeStringAttribute(root, "language", "en-GB");
 
                     string strProjectType = getXmlNodeStringAttribute(root, "Type", "Component");
@@ -256,7 +256,7 @@ namespace JStudio
 
                     table.TableName = getXmlNodeStringAttribute(tableNode, "Name", "");
                     table.PhysicalName = getXmlNodeStringAttribute(tableNode, "PhysicalName", "");
-                    table.Engine = (getXmlNodeStringAttribute(tableNode, "Engine", "InnoDB") == "InnoDB" ? ComponentTable.eStorageEngine.InnoDB : ComponentTable.eStorageEngine.MyISAM);
+                    table.Engine = (getXmlNodeStringAttribute(tableNode, "Engine", "InnoDB") == "InnoDB" ? ComponentTable.eStorageEngine.InnoDB : ComponentTable.eStorageEngine.myIsam);
                     table.FormController = getXmlNodeStringAttribute(tableNode, "FormController", table.TableName);
                     table.ListController = getXmlNodeStringAttribute(tableNode, "ListController", table.TableName);
                     table.Locked = getXmlNodeStringAttribute(tableNode, "Locked", "No") == "Yes";

@@ -166,7 +166,7 @@ namespace JStudio.FieldTypes
         /// </summary>
         public override eListPosition getListPosition(ComponentTable table)
         {
-            return eListPosition.Medium;
+            return eListPosition.Center;
         }
     }
 }

@@ -111,14 +111,14 @@ namespace JStudio.FieldTypes
 
 
         /// <summary>
-        /// HTML editor fields are placed in the HEADER position of the edit view. All other long
-        /// text fields go in the BODY.
+        /// HTML editor fields are placed in the full-width Bottom position of the edit view. All other long
+        /// text fields go in the Left position.
         /// </summary>
         public override eEditPosition getFieldPosition(ComponentTable table)
         {
             if (this.blnUseHTMLEditor)
-                return eEditPosition.HEADER;
-            return eEditPosition.BODY;
+                return eEditPosition.Bottom;
+            return eEditPosition.Left;
         }
 
 	#endregion

@@ -137,7 +137,7 @@ namespace JStudio.FieldTypes
             {
                 return TableField.eListPosition.Left;
             }
-            return TableField.eListPosition.Medium;
+            return TableField.eListPosition.Center;
         }
     }
 }

@@ -3,6 +3,7 @@ using baseplugins;
 using JStudioBase;
 using JStudioBase.FieldTypeDesigners;
 using JStudioBase.FieldTypes;
+using JStudioBasePlugins.FieldTypes;
 using System.Windows.Forms;
 
 namespace JStudioBasePlugins.FieldTypeDesigners

@@ -7,6 +7,7 @@ using baseplugins;
 using JStudioBase;
 using JStudioBase.FieldTypeDesigners;
 using JStudioBase.FieldTypes;
+using JStudioBasePlugins.FieldTypes;
 
 namespace JStudioBasePlugins.FieldTypeDesigners
 {

@@ -38,7 +38,7 @@ namespace JStudioBasePlugins.FieldTypes
 
             // The 2.5 layout uses the plain "inputbox" class; other versions get "btn-group" so
             // the radios render as toggle buttons.
-            if (prj.JoomlaVersion == JoomlaVersion.Version25)
+            if (prj.JoomlaVersion == JoomlaVersion.Joomla25)
             {
                 sbConstraints.AppendFormat("\t\t<field name=\"{0}\" type=\"radio\" label=\"{1}\" description=\"{2}\" class=\"inputbox {4}\" size=\"1\" default=\"{3}\"",
                     strFieldName,
@@ -102,7 +102,7 @@ namespace JStudioBasePlugins.FieldTypes
 
             StringBuilder sb = new StringBuilder();
 
-            if (prj.JoomlaVersion == JoomlaVersion.Version25)
+            if (prj.JoomlaVersion == JoomlaVersion.Joomla25)
             {
                 sb.AppendFormat("\t\t<select name=\"filter_{0}\" class=\"inputbox\" onchange=\"this.form.submit()\">\n", strFieldName);
                 sb.AppendFormat("\t\t\t<option value=\"\"><?php echo JText::_('{0}');?></option>\n",lang_str);

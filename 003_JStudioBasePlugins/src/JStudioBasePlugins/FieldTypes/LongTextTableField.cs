@@ -72,9 +72,9 @@ namespace JStudioBasePlugins.FieldTypes
 
         public override TableField.eEditPosition getFieldPosition(ComponentTable table)
         {
-            // Fields that use the HTML editor are placed in the sidebar position, and all others
-            // in the regular position.
-            return blnUseHTMLEditor? TableField.eEditPosition.epSidebar: TableField.eEditPosition.epRegular;
+            // Fields that use the HTML editor are placed in the full-width bottom position, and all
+            // others in the left position.
+            return blnUseHTMLEditor? TableField.eEditPosition.Bottom: TableField.eEditPosition.Left;
         }
     }
 }

@@ -123,7 +123,7 @@ namespace JStudioBasePlugins.FieldTypes
                 table.FormController.ToUpper(), safe_label.ToUpper(), safe_select_text.ToUpper());
 
             StringBuilder sb = new StringBuilder();
-            if (prj.JoomlaVersion == JoomlaVersion.Version25)
+            if (prj.JoomlaVersion == JoomlaVersion.Joomla25)
             {
                 sb.AppendFormat("\t\t<select name=\"filter_{0}\" class=\"inputbox\" onchange=\"this.form.submit()\">\n", strFieldName);
                 sb.AppendFormat("\t\t\t<option value=\"\"><?php echo JText::_('{0}');?></option>\n", lang_str);
