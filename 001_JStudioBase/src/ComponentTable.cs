@@ -95,6 +95,8 @@ namespace JStudioBase
         protected string strCreatedVersion;
         //! Version on jstudio when this table was modified
         protected string strModifiedVersion;
+        //! Alias of this table in the generated views
+        string strViewsAlias;
 
         /**
          * Default constructor
@@ -323,6 +325,24 @@ namespace JStudioBase
         {
             get { return blnGenerated; }
             set { this.blnGenerated = value; }
+        }
+
+        /**
+         * Alias of this table in the generated queries
+         * @return The alias
+         */
+        public string getAliasName()
+        {
+            return "a";
+        }
+
+        /**
+         * Alias of this table in the generated views
+         */
+        public string ViewsAlias
+        {
+            get { return strViewsAlias; }
+            set { strViewsAlias = value; }
         }
 
         /**

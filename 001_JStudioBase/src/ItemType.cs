@@ -23,6 +23,7 @@ namespace JStudioBase
         Unknown,
         PackageFile,
         TablesRootFolder,
-        TableItem
+        TableItem,
+        FilesRootFolder
     };
 }

@@ -290,11 +290,38 @@ namespace JStudio {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Yes/No.
+        /// </summary>
+        internal static string FIELD_TYPE_BOOLEAN {
+            get {
+                return ResourceManager.GetString("FIELD_TYPE_BOOLEAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Category.
         /// </summary>
         internal static string FIELD_TYPE_CATEGORY {
             get {
                 return ResourceManager.GetString("FIELD_TYPE_CATEGORY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Color.
+        /// </summary>
+        internal static string FIELD_TYPE_COLOR {
+            get {
+                return ResourceManager.GetString("FIELD_TYPE_COLOR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Currency.
+        /// </summary>
+        internal static string FIELD_TYPE_CURRENCY {
+            get {
+                return ResourceManager.GetString("FIELD_TYPE_CURRENCY", resourceCulture);
             }
         }
         
@@ -349,6 +376,15 @@ namespace JStudio {
         internal static string FIELD_TYPE_LONG_TEXT {
             get {
                 return ResourceManager.GetString("FIELD_TYPE_LONG_TEXT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Media.
+        /// </summary>
+        internal static string FIELD_TYPE_MEDIA {
+            get {
+                return ResourceManager.GetString("FIELD_TYPE_MEDIA", resourceCulture);
             }
         }
         
@@ -412,6 +448,15 @@ namespace JStudio {
         internal static string FIELD_TYPE_STRING {
             get {
                 return ResourceManager.GetString("FIELD_TYPE_STRING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Year.
+        /// </summary>
+        internal static string FIELD_TYPE_YEAR {
+            get {
+                return ResourceManager.GetString("FIELD_TYPE_YEAR", resourceCulture);
             }
         }
         
@@ -1042,6 +1087,15 @@ namespace JStudio {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to A yes/no value, edited with two radio buttons..
+        /// </summary>
+        internal static string TYPE_HINT_BOOLEAN {
+            get {
+                return ResourceManager.GetString("TYPE_HINT_BOOLEAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to A field used to point to a category in Categories Databse Table.
         ///You can select any field in the list ad category.
         ///You must enable Filter Control and allow users to search by category in order to allow users to filter by category.
@@ -1053,6 +1107,24 @@ namespace JStudio {
         internal static string TYPE_HINT_CATEGORY {
             get {
                 return ResourceManager.GetString("TYPE_HINT_CATEGORY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A color, stored as #rrggbb and chosen with a color picker..
+        /// </summary>
+        internal static string TYPE_HINT_COLOR {
+            get {
+                return ResourceManager.GetString("TYPE_HINT_COLOR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A money amount with two decimals..
+        /// </summary>
+        internal static string TYPE_HINT_CURRENCY {
+            get {
+                return ResourceManager.GetString("TYPE_HINT_CURRENCY", resourceCulture);
             }
         }
         
@@ -1081,6 +1153,15 @@ namespace JStudio {
         internal static string TYPE_HINT_LONG_TEXT {
             get {
                 return ResourceManager.GetString("TYPE_HINT_LONG_TEXT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An image chosen in the media manager; its path is stored..
+        /// </summary>
+        internal static string TYPE_HINT_MEDIA {
+            get {
+                return ResourceManager.GetString("TYPE_HINT_MEDIA", resourceCulture);
             }
         }
         

@@ -103,13 +103,13 @@ namespace JStudio
                     // a back-end subfolder becomes a back-end view. Every other folder that has a
                     // tagged parent becomes a front-end view, including folders under an Unknown
                     // top-level folder.
-                    if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView)
+                    if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem)
                     {
-                        newInfo.NodeType = ItemType.BackEndView;
+                        newInfo.NodeType = ItemType.AdminItem;
                     }
                     else
                     {
-                        newInfo.NodeType = ItemType.FrontEndView;
+                        newInfo.NodeType = ItemType.SiteItem;
                     }
                 }
                 else
@@ -119,11 +119,11 @@ namespace JStudio
                     // back-end folder.
                     if (fileName.Trim().ToLower() == project.AdminFolder.Trim().ToLower())
                     {
-                        newInfo.NodeType = ItemType.BackEnd;
+                        newInfo.NodeType = ItemType.AdminRootFolder;
                     }
                     else if (fileName.Trim().ToLower() == project.SiteFolder.Trim().ToLower())
                     {
-                        newInfo.NodeType = ItemType.FrontEnd;
+                        newInfo.NodeType = ItemType.SiteRootFolder;
                     }
                     else
                     {
@@ -258,7 +258,7 @@ namespace JStudio
                 {
                     createTab(info.Path);
                 }
-                else if (info.NodeType == ItemType.Table)
+                else if (info.NodeType == ItemType.TableItem)
                 {
                     ComponentTable table = info.Table;
                     if (table != null)
@@ -671,7 +671,7 @@ namespace JStudio
                     }
                     else
                     {
-                        if (info.NodeType == ItemType.Table)
+                        if (info.NodeType == ItemType.TableItem)
                         {
                             // The lock item's label swaps between lock and unlock. Back-end
                             // generation is disabled while the table is locked, and the handler
@@ -680,7 +680,7 @@ namespace JStudio
                             generateBackendManagementToolStripMenuItem1.Enabled = !info.Table.Locked;
                             cmsTableMenu.Show(trvProject.PointToScreen(e.Location));
                         }
-                        else if (info.NodeType == ItemType.Tables)
+                        else if (info.NodeType == ItemType.TablesRootFolder)
                         {
                             cmsTableRootMenu.Show(trvProject.PointToScreen(e.Location));
                         }
@@ -888,8 +888,8 @@ namespace JStudio
                 TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
                 if (info != null)
                 {
-                    if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                        info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView)
+                    if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                        info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem)
                     {
                         frmNewItem frm = new frmNewItem();
                         frm.Text = string.Format(ResourceStrings.NEW_FILE_WINDOW_LABEL, fileType.ToString());
@@ -931,9 +931,9 @@ namespace JStudio
                                     // back-end view; everything else here is a front-end view.
                                     // This must match the rule used when the tree is built from
                                     // disk.
-                                    newInfo.NodeType = (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView) ? ItemType.BackEndView : ItemType.FrontEndView;
+                                    newInfo.NodeType = (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem) ? ItemType.AdminItem : ItemType.SiteItem;
                                     childNode.Tag = newInfo;
-                                    if (newInfo.NodeType == ItemType.BackEndView)
+                                    if (newInfo.NodeType == ItemType.AdminItem)
                                     {
                                         project.addAdminFile(strFileNameWithPath);
                                     }
@@ -993,9 +993,9 @@ namespace JStudio
             TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
             if (info != null)
             {
-                if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                    info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView ||
-                    info.NodeType == ItemType.Package)
+                if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                    info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem ||
+                    info.NodeType == ItemType.PackageFile)
                 {
                     if (info.IsFile)
                     {
@@ -1009,7 +1009,7 @@ namespace JStudio
                     }
                     // Anything that is not back-end, including a package, is removed from the site
                     // list.
-                    if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView)
+                    if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem)
                     {
                         project.removeAdminItem(info.Path);
                     }
@@ -1045,9 +1045,9 @@ namespace JStudio
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
                     if (info != null)
                     {
-                        if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                            info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView ||
-                            info.NodeType == ItemType.Package)
+                        if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                            info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem ||
+                            info.NodeType == ItemType.PackageFile)
                         {
                             string strMessage;
                             if (info.IsFile)
@@ -1091,8 +1091,8 @@ namespace JStudio
             TreeNodeInfo info = (TreeNodeInfo)node.Tag;
             if (info != null)
             {
-                if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                    info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView)
+                if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                    info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem)
                 {
                     string strFileName = info.Path + Path.DirectorySeparatorChar + "index.html";
                     if (!File.Exists(strFileName))
@@ -1105,8 +1105,8 @@ namespace JStudio
                         childNode.ImageIndex = childNode.SelectedImageIndex = getNodeImageIndex("index.html");
                         TreeNodeInfo newInfo = new TreeNodeInfo();
                         newInfo.IsFile = true;
-                        newInfo.NodeType = (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView) ?
-                                            ItemType.BackEndView : ItemType.FrontEndView;
+                        newInfo.NodeType = (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem) ?
+                                            ItemType.AdminItem : ItemType.SiteItem;
                         newInfo.Path = strFileName;
                         childNode.Tag = newInfo;
                         node.Nodes.Add(childNode);
@@ -1131,8 +1131,8 @@ namespace JStudio
                 TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
                 if (info != null)
                 {
-                    if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                        info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView)
+                    if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                        info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem)
                     {
                         frmNewItem frm = new frmNewItem();
                         frm.Text = string.Format(ResourceStrings.NEW_FILE_WINDOW_LABEL, ResourceStrings.DIRECTORY);
@@ -1155,9 +1155,9 @@ namespace JStudio
                                     TreeNodeInfo newInfo = new TreeNodeInfo();
                                     newInfo.IsFile = false;
                                     newInfo.Path = strDirNameWithPath;
-                                    newInfo.NodeType = (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView) ? 
-                                                        ItemType.BackEndView : ItemType.FrontEndView;
-                                    if(newInfo.NodeType == ItemType.BackEndView)
+                                    newInfo.NodeType = (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem) ? 
+                                                        ItemType.AdminItem : ItemType.SiteItem;
+                                    if(newInfo.NodeType == ItemType.AdminItem)
                                     {
                                         project.addAdminFolder(strDirNameWithPath);
                                     }
@@ -1207,8 +1207,8 @@ namespace JStudio
                 TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
                 if (info != null)
                 {
-                    if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                        info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView)
+                    if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                        info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem)
                     {
                         if (DialogResult.OK == ofdFileDialog.ShowDialog())
                         {
@@ -1238,10 +1238,10 @@ namespace JStudio
                                     TreeNodeInfo newInfo = new TreeNodeInfo();
                                     newInfo.Path = strFileNameWithPath;
                                     newInfo.IsFile = true;
-                                    newInfo.NodeType = (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView) ? 
-                                                        ItemType.BackEndView : ItemType.FrontEndView;
+                                    newInfo.NodeType = (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem) ? 
+                                                        ItemType.AdminItem : ItemType.SiteItem;
                                     childNode.Tag = newInfo;
-                                    if (newInfo.NodeType == ItemType.BackEndView)
+                                    if (newInfo.NodeType == ItemType.AdminItem)
                                     {
                                         project.addAdminFile(strFileNameWithPath);
                                     }
@@ -1359,11 +1359,11 @@ namespace JStudio
                 ItemType componentNodeType;
                 if (blnBackEnd)
                 {
-                    componentNodeType = ItemType.BackEnd;
+                    componentNodeType = ItemType.AdminRootFolder;
                 }
                 else
                 {
-                    componentNodeType = ItemType.FrontEnd;
+                    componentNodeType = ItemType.SiteRootFolder;
                 }
                 TreeNode componentNode = null;
                 foreach(TreeNode comNode in nodeFiles.Nodes)
@@ -1387,7 +1387,7 @@ namespace JStudio
                     }
                     if (requestedNode == null)
                     {
-                        requestedNode = createNode(componentNode, strNodeText, blnBackEnd ? ItemType.BackEndView : ItemType.FrontEndView,
+                        requestedNode = createNode(componentNode, strNodeText, blnBackEnd ? ItemType.AdminItem : ItemType.SiteItem,
                                                         false, ((TreeNodeInfo)componentNode.Tag).Path + Path.DirectorySeparatorChar + strNodeText);
                     }
                     if (requestedNode != null)
@@ -1412,11 +1412,11 @@ namespace JStudio
                 ItemType componentNodeType;
                 if (blnBackend)
                 {
-                    componentNodeType = ItemType.BackEnd;
+                    componentNodeType = ItemType.AdminRootFolder;
                 }
                 else
                 {
-                    componentNodeType = ItemType.FrontEnd;
+                    componentNodeType = ItemType.SiteRootFolder;
                 }
                 TreeNode componentNode = null;
                 foreach (TreeNode comNode in nodeFiles.Nodes)
@@ -1450,14 +1450,14 @@ namespace JStudio
                     }
                     if (requestedNode == null)
                     {
-                        requestedNode = createNode(componentNode, "views", blnBackend ? ItemType.BackEndView : ItemType.FrontEndView,
+                        requestedNode = createNode(componentNode, "views", blnBackend ? ItemType.AdminItem : ItemType.SiteItem,
                                                         false, ((TreeNodeInfo)componentNode.Tag).Path + Path.DirectorySeparatorChar + "views");
                     }
                     if (requestedNode != null)
                     {
                         TreeNode viewNode = requestedNode.Nodes.Add(strView.ToLower());
                         TreeNodeInfo viewInfo = new TreeNodeInfo();
-                        viewInfo.NodeType = blnBackend ? ItemType.BackEndView : ItemType.FrontEndView;
+                        viewInfo.NodeType = blnBackend ? ItemType.AdminItem : ItemType.SiteItem;
                         viewInfo.IsFile = false;
                         viewInfo.Path = ((TreeNodeInfo)requestedNode.Tag).Path + Path.DirectorySeparatorChar + strView.ToLower();
                         viewNode.Tag = viewInfo;
@@ -1467,7 +1467,7 @@ namespace JStudio
 
                     if (modelsNode == null)
                     {
-                        modelsNode = createNode(componentNode, "models", blnBackend ? ItemType.BackEndView : ItemType.FrontEndView,
+                        modelsNode = createNode(componentNode, "models", blnBackend ? ItemType.AdminItem : ItemType.SiteItem,
                                                         false, ((TreeNodeInfo)componentNode.Tag).Path + Path.DirectorySeparatorChar + "models");
                     }
                     if (modelsNode != null)
@@ -1477,7 +1477,7 @@ namespace JStudio
 
                     if (controllerNode == null)
                     {
-                        controllerNode = createNode(componentNode, "controllers", blnBackend ? ItemType.BackEndView : ItemType.FrontEndView,
+                        controllerNode = createNode(componentNode, "controllers", blnBackend ? ItemType.AdminItem : ItemType.SiteItem,
                                                         false, ((TreeNodeInfo)componentNode.Tag).Path + Path.DirectorySeparatorChar + "controllers");
                     }
                     if (controllerNode != null)
@@ -1643,8 +1643,8 @@ namespace JStudio
                 if (strCurrentOpenFile != null)
                 {
                     ItemType iType = project.getItemType(strCurrentOpenFile);
-                    blnBackEnd = iType == ItemType.BackEndView;
-                    blnInsertInText = iType == ItemType.BackEndView || iType == ItemType.FrontEndView;
+                    blnBackEnd = iType == ItemType.AdminItem;
+                    blnInsertInText = iType == ItemType.AdminItem || iType == ItemType.SiteItem;
                 }
 
                 frmNewString frm = new frmNewString();
@@ -1736,7 +1736,7 @@ namespace JStudio
                         
                             if (filesNode == null)
                             {
-                                TreeNode packageNode = createNode(nodeFiles, fileName, ItemType.Package,
+                                TreeNode packageNode = createNode(nodeFiles, fileName, ItemType.PackageFile,
                                                              true, strPackage);
 
                                 packageNode.ImageIndex = getNodeImageIndex(strPackage);
@@ -1781,7 +1781,7 @@ namespace JStudio
                 foreach (TreeNode node in componentNode.Nodes)
                 {
                     TreeNodeInfo info = (TreeNodeInfo)node.Tag;
-                    if (info != null && info.NodeType == ItemType.Tables)
+                    if (info != null && info.NodeType == ItemType.TablesRootFolder)
                     {
                         nodeTables = node;
                     }
@@ -1792,7 +1792,7 @@ namespace JStudio
                     nodeTables = new TreeNode(ResourceStrings.TABLES_NODE);
                     TreeNodeInfo info = new TreeNodeInfo();
                     nodeTables.Tag = info;;
-                    info.NodeType = ItemType.Tables;
+                    info.NodeType = ItemType.TablesRootFolder;
                     info.IsFile = false;
                     info.Path = "";
                     nodeTables.ImageIndex = nodeTables.SelectedImageIndex = 13;
@@ -1804,7 +1804,7 @@ namespace JStudio
                     TreeNode node = new TreeNode(table.TableName);
                     TreeNodeInfo info = new TreeNodeInfo();
                     node.Tag = info;
-                    info.NodeType = ItemType.Table;
+                    info.NodeType = ItemType.TableItem;
                     info.IsFile = false;
                     info.Path = "";
                     info.Table = table;
@@ -1871,7 +1871,7 @@ namespace JStudio
                 if (selectedTreeNode != null)
                 {
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
-                    if (info != null && info.NodeType == ItemType.Table && info.Table != null)
+                    if (info != null && info.NodeType == ItemType.TableItem && info.Table != null)
                     {
                         frmNewTable frm = new frmNewTable();
                         frm.Table = info.Table;
@@ -1903,7 +1903,7 @@ namespace JStudio
                 if (selectedTreeNode != null)
                 {
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
-                    if (info != null && info.NodeType == ItemType.Table && info.Table != null)
+                    if (info != null && info.NodeType == ItemType.TableItem && info.Table != null)
                     {
 
                         if (DialogResult.Yes == MessageBox.Show(string.Format(ResourceStrings.ARE_YOU_SURE_YOU_WANT_TO_DELETE_TABLE, info.Table.TableName),
@@ -1951,7 +1951,7 @@ namespace JStudio
                     foreach (TreeNode node in nodeFiles.Nodes)
                     {
                         TreeNodeInfo info = (TreeNodeInfo)node.Tag;
-                        if (info.NodeType == ItemType.BackEnd)
+                        if (info.NodeType == ItemType.AdminRootFolder)
                         {
                             backEndNode = node;
                             break;
@@ -1984,7 +1984,7 @@ namespace JStudio
                 if (selectedTreeNode != null)
                 {
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
-                    if (info != null && info.NodeType == ItemType.Table && info.Table != null)
+                    if (info != null && info.NodeType == ItemType.TableItem && info.Table != null)
                     {
                         ComponentTable table = info.Table;
                         // Locking flips a flag, refreshes the icon with the same order used by
@@ -2012,7 +2012,7 @@ namespace JStudio
                 if (selectedTreeNode != null)
                 {
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
-                    if (info != null && info.NodeType == ItemType.Table && info.Table != null)
+                    if (info != null && info.NodeType == ItemType.TableItem && info.Table != null)
                     {
                         ComponentTable table = info.Table;
                         // A locked table is skipped silently, even if this handler is reached
@@ -2035,7 +2035,7 @@ namespace JStudio
                             foreach (TreeNode node in nodeFiles.Nodes)
                             {
                                 TreeNodeInfo info2 = (TreeNodeInfo)node.Tag;
-                                if (info2.NodeType == ItemType.BackEnd)
+                                if (info2.NodeType == ItemType.AdminRootFolder)
                                 {
                                     backEndNode = node;
                                     break;
@@ -2102,9 +2102,9 @@ namespace JStudio
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
                     if (info != null)
                     {
-                        if (info.NodeType == ItemType.BackEnd || info.NodeType == ItemType.BackEndView ||
-                            info.NodeType == ItemType.FrontEnd || info.NodeType == ItemType.FrontEndView ||
-                            info.NodeType == ItemType.Package || info.NodeType == ItemType.Files)
+                        if (info.NodeType == ItemType.AdminRootFolder || info.NodeType == ItemType.AdminItem ||
+                            info.NodeType == ItemType.SiteRootFolder || info.NodeType == ItemType.SiteItem ||
+                            info.NodeType == ItemType.PackageFile || info.NodeType == ItemType.FilesRootFolder)
                         {
                             // Opens the folder holding the item in the system shell; for a folder
                             // this is its parent.
@@ -2146,7 +2146,7 @@ namespace JStudio
                 if (selectedTreeNode != null)
                 {
                     TreeNodeInfo info = (TreeNodeInfo)selectedTreeNode.Tag;
-                    if (info != null && info.NodeType == ItemType.Table && info.Table != null)
+                    if (info != null && info.NodeType == ItemType.TableItem && info.Table != null)
                     {
                         ComponentTable table = info.Table;
                         if (table.Locked)
@@ -2165,7 +2165,7 @@ namespace JStudio
                             foreach (TreeNode node in nodeFiles.Nodes)
                             {
                                 TreeNodeInfo info2 = (TreeNodeInfo)node.Tag;
-                                if (info2.NodeType == ItemType.FrontEnd)
+                                if (info2.NodeType == ItemType.SiteRootFolder)
                                 {
                                     frontEndNode = node;
                                     break;

@@ -38,7 +38,7 @@ namespace JStudio
             Regex regex = new Regex(@"^\w+$");
             if (!regex.IsMatch(this.txtModelName.Text))
             {
-                MessageBox.Show(ResourceStrings.TYPE_NAME_OF_VIEW, ResourceStrings.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this.NameMessage, ResourceStrings.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             else
             {
@@ -153,11 +153,22 @@ namespace JStudio
             Regex regex = new Regex(@"^\w+$");
             if (!regex.IsMatch(this.txtModelName.Text))
             {
-                this.errorProvider.SetError(this.txtModelName, ResourceStrings.TYPE_NAME_OF_MODEL);
+                this.errorProvider.SetError(this.txtModelName, this.NameMessage);
             }
             else
             {
                 this.errorProvider.SetError(this.txtModelName, "");
+            }
+        }
+
+        /// <summary>
+        /// The message shown when the typed name is not valid.
+        /// </summary>
+        protected virtual string NameMessage
+        {
+            get
+            {
+                return ResourceStrings.TYPE_NAME_OF_MODEL;
             }
         }
 

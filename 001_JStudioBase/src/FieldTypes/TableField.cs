@@ -295,6 +295,23 @@ namespace JStudioBase.FieldTypes
         }
 
         /// <summary>
+        /// Pieces of a view or form built by some field types; the base field adds nothing.
+        /// </summary>
+        public virtual string generateFieldSQLinView(ComponentTable table) { return ""; }
+        public virtual string getEditLinksView(ComponentTable table) { return ""; }
+        public virtual string getFormField(ComponentTable table) { return ""; }
+        public virtual string getFullForm(ComponentTable table) { return ""; }
+
+        /// <summary>
+        /// The field name in camel case: underscores are dropped and the letter after each one is
+        /// upper-cased, so "full_text" gives "fullText".
+        /// </summary>
+        public string getCamelCaseName()
+        {
+            return System.Text.RegularExpressions.Regex.Replace(strFieldName, "_+([a-zA-Z]?)", m => m.Groups[1].Value.ToUpper());
+        }
+
+        /// <summary>
         /// An special function. If the field manages lists of related table, this can declare the code for
         /// get the list from the data model, and can  declare in this way
         /// </summary>

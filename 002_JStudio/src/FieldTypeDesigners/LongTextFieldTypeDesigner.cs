@@ -88,11 +88,11 @@ namespace JStudio.FieldTypeDesigners
         public override void saveToXml(XmlDocument xmlDocument, XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
         {
             JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
-            XmlWriter.addAttribute(xmlDocument, xmlNode, "Columns", field2.Columns.ToString());
-            XmlWriter.addAttribute(xmlDocument, xmlNode, "Rows", field2.Rows.ToString());
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Columns", field2.Columns.ToString());
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Rows", field2.Rows.ToString());
             // The flag is written as "Yes" or "No". readFromXml treats anything other than exactly
             // "Yes" as false.
-            XmlWriter.addAttribute(xmlDocument, xmlNode, "HTML", field2.UseHTMLEditor ? "Yes" : "No");
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "HTML", field2.UseHTMLEditor ? "Yes" : "No");
         }
 
         public override void readFromXml(XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
@@ -106,13 +106,13 @@ namespace JStudio.FieldTypeDesigners
             {
                 // A missing attribute falls back to "80" or "10". Non-numeric or overflowing text
                 // throws, and the catch below swallows it.
-                field2.Columns = int.Parse(XmlWriter.getXmlNodeStringAttribute(xmlNode, "Columns", "80"));
-                field2.Rows = int.Parse(XmlWriter.getXmlNodeStringAttribute(xmlNode, "Rows", "10"));
+                field2.Columns = int.Parse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Columns", "80"));
+                field2.Rows = int.Parse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Rows", "10"));
             }
             catch (Exception)
             {
             }
-            field2.UseHTMLEditor = XmlWriter.getXmlNodeStringAttribute(xmlNode, "HTML", "No") == "Yes";
+            field2.UseHTMLEditor = JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "HTML", "No") == "Yes";
         }
 
         public override string getTypeHint()

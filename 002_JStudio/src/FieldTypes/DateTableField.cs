@@ -32,18 +32,19 @@ namespace JStudio.FieldTypes
 
             StringBuilder sbText = new StringBuilder();
 
-            // The required attribute is always emitted, as "true" or "false". When the field is
-            // read-only, a second class attribute is added below.
-            sbText.AppendFormat("\t\t<field name=\"{0}\" type=\"calendar\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n\t\t\tclass=\"inputbox\" required=\"{3}\" filter=\"safehtml\"\n"
+            // The required attribute is always emitted, as "true" or "false". A read-only field
+            // gets the readonly class in the same class attribute.
+            sbText.AppendFormat("\t\t<field name=\"{0}\" type=\"calendar\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n\t\t\tclass=\"inputbox{4}\" required=\"{3}\" filter=\"safehtml\"\n"
                 , strFieldName
                 , strLangKey
                 , strLangDexcKey
-                , blnRequired ? "true" : "false");
+                , blnRequired ? "true" : "false"
+                , blnReadOnly ? " readonly" : "");
 
             sbText.AppendFormat("\t\t\tdefault=\"{0}\"\n",Helper.xmlEscape(strDefaultValue));
             if (blnReadOnly)
             {
-                sbText.Append("\t\t\treadonly=\"true\" class=\"readonly\"\n");
+                sbText.Append("\t\t\treadonly=\"true\"\n");
             }
             if (blnDisabled)
             {

@@ -8,13 +8,12 @@ namespace JStudio.FieldTypes
 
     internal partial class LongTextTableField : TableField
     {
-        /// <summary>
-        /// The column is NOT NULL with no DEFAULT clause, so every insert must supply a value.
-        /// </summary>
-        public override string generateFieldSQL()
-        {
-            return string.Format("`{0}` text NOT NULL", this.strFieldName);
-        }
+        public enum eLongTextType { Plain, HTML, NewLineToBreak, NewLineToParagraph }
+
+        public enum eLinkType { VisibleWhenNotEmpty, AlwaysInvisible, AlwaysVisible }
+
+        private eLongTextType enumTextType;
+        private eLinkType enumHyperLink;
 
         /// <summary>
         /// Produces "{table alias}.{field} AS  {camel-case name}". The doubled space has no effect
@@ -102,9 +101,8 @@ namespace JStudio.FieldTypes
         }
 
         /// <summary>
-        /// Only Joomla 2.5 gets a heading; other versions return an empty string. In the language
-        /// key the label is upper-cased with spaces removed, so "Full Text" becomes
-        /// "..._HEADING_FULLTEXT".
+        /// Only Joomla 2.5 gets a heading, titled with the column key the generator defines; other
+        /// versions return an empty string.
         /// </summary>
         public override string getListColumnHeading(ComponentTable table, string strColumnTitle)
         {
@@ -112,9 +110,8 @@ namespace JStudio.FieldTypes
             StringBuilder builder = new StringBuilder();
             if (project.JoomlaVersion == JoomlaVersion.Joomla25)
             {
-                string str = string.Format("COM_{0}_{1}_HEADING_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), this.strLabel.ToUpper().Replace(" ", ""));
                 builder.Append("\t\t\t\t<th width=\"auto\" class=\"nowrap\">\n");
-                builder.AppendFormat("\t\t\t\t\t<?php echo JHtml::_('grid.sort',  '{0}', '{1}', $listDirn, $listOrder);?>\n", str, this.getSelectFieldStatement(table.PhysicalName));
+                builder.AppendFormat("\t\t\t\t\t<?php echo JHtml::_('grid.sort',  '{0}', '{1}', $listDirn, $listOrder);?>\n", strColumnTitle, this.getSelectFieldStatement(table.PhysicalName));
                 builder.Append("\t\t\t\t</th>\n");
             }
             return builder.ToString();

@@ -8,7 +8,7 @@ namespace JStudio.FieldTypes
     /// Long text field type. The generated form uses either the HTML editor or a plain textarea,
     /// depending on UseHTMLEditor.
     /// </summary>
-    class LongTextTableField:TableField
+    partial class LongTextTableField:TableField
     {
         #region Member Variables
         private int intColumns;

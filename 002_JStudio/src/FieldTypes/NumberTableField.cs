@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 
 using JStudioBase ;
@@ -70,14 +71,14 @@ namespace JStudio.FieldTypes
                         strDefaultString = "DEFAULT " + l.ToString();                    
                     break;
                 case eNumberType.Float:
-                // Decimal, Double and Float all fall here and parse as decimal, using the current
-                // culture for both parsing and printing.
+                // Decimal, Double and Float all fall here and parse as decimal, with the invariant
+                // culture for both parsing and printing, so "1.5" always gives DEFAULT 1.5.
                 default:
                     decimal dec;
-                    if (!decimal.TryParse(strDefaultValue, out dec))
+                    if (!decimal.TryParse(strDefaultValue, NumberStyles.Number, CultureInfo.InvariantCulture, out dec))
                         strDefaultString = "";
                     else
-                        strDefaultString = "DEFAULT " + dec.ToString();
+                        strDefaultString = "DEFAULT " + dec.ToString(CultureInfo.InvariantCulture);
                     break;
             }
 
