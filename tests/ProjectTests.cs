@@ -3,6 +3,8 @@ using JStudioBase;
 using JStudioBase.FieldTypes;
 using Xunit;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace JStudio.Tests
 {
     public class ProjectTests

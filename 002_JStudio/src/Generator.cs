@@ -1841,7 +1841,7 @@ namespace JStudio
             fields.Append("<form>\n");
             // The field path always points at the administrator component folder, even for
             // front-end forms.
-            fields.AppendFormat("\t<fieldset addfieldpath=\"/administrator/components/com_{0}/models/fields\">\n", p.getComName());
+            fields.AppendFormat("\t<fieldset addfieldpath=\"/administrator/components/com_{0}/models/fields\">\n", p.getComName().ToLower());
 
             foreach (TableField field in table.Fields)
             {

@@ -43,7 +43,7 @@ namespace JStudio
                     generator.generateComponent();
                     buildComponentTreeView();
                     updateTablesNode();
-                    XmlWriter.saveProjectHistory(project.ProjectFolder + Path.DirectorySeparatorChar + project.ProjectName + ".jpr");
+                    XmlWriter.saveProjectHistory(project.ProjectFolder + Path.DirectorySeparatorChar + Generator.makeSafeFileName(project.ProjectName) + ".jpr");
                     rebuildRecentProjectsMenu();
                 }
                 catch (Exception ex)
@@ -984,7 +984,7 @@ namespace JStudio
 
         private void newXMLFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            newFileItem(new FileType(ResourceStrings.HTML_FILE, "html"));
+            newFileItem(new FileType(ResourceStrings.XML_FILE, "xml"));
         }
 
     
@@ -1017,7 +1017,7 @@ namespace JStudio
                     {
                         project.removeSiteItem(info.Path);
                     }
-                    trvOutput.Nodes.Remove(treeNode);
+                    trvProject.Nodes.Remove(treeNode);
 
 
                     XmlWriter.updateProjet(project);
@@ -1744,7 +1744,7 @@ namespace JStudio
                             }
 
                     }
-                    MessageBox.Show(ResourceStrings.PACKAGE_CREATED, ResourceStrings.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(string.Format(ResourceStrings.PACKAGE_CREATED, strPackage), ResourceStrings.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception ex)
                 {

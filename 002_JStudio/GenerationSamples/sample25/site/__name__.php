@@ -1,0 +1,16 @@
+<?php
+/**
+ * @version     {version}
+ * @package     {com_name}
+ * @copyright   {copyright}
+ * @license     {license}
+ * @author      {author_name}
+ */
+
+defined('_JEXEC') or die;
+
+jimport('joomla.application.component.controller');
+
+$controller = JController::getInstance('{Name}');
+$controller->execute(JFactory::getApplication()->input->get('task'));
+$controller->redirect();

@@ -1,0 +1,1 @@
+-- Install script of {com_name}

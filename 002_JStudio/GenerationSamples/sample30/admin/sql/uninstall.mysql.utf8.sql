@@ -1,0 +1,1 @@
+-- Uninstall script of {com_name}

@@ -1,0 +1,1 @@
+-- Database changes of {com_name} {version}
