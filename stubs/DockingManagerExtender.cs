@@ -93,7 +93,7 @@ namespace DockingManagerExtender
             bar.Controls.Add(new Label { Text = title, Dock = DockStyle.Fill, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleLeft });
             if (closeButton)
             {
-                Button close = new Button { Text = "x", Dock = DockStyle.Right, Width = 22, FlatStyle = FlatStyle.Flat };
+                Button close = new Button { Text = "x", Dock = DockStyle.Right, Width = 22, FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText };
                 close.Click += delegate { Visible = false; };
                 bar.Controls.Add(close);
             }

@@ -116,6 +116,13 @@ namespace FarsiLibrary.Win
                 TabStripItemSelectionChanged(new TabStripItemChangedEventArgs(SelectedItem));
         }
 
+        // Mono's TabControl reads the selected page on Enter, which fails once the last page is
+        // gone (removing a focused page moves the focus to the strip itself).
+        protected override void OnEnter(EventArgs e)
+        {
+            if (TabCount > 0) base.OnEnter(e);
+        }
+
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);

@@ -1,7 +1,7 @@
 // Stand-in for the FastColoredTextBoxNS code editor, which no package registry serves. A plain
 // multi-line text box with only the members JStudio calls: multi-level undo and redo, the change
-// flag, selection by line and tab-expanded column (Range), and working find, replace and go-to
-// dialogs. No syntax colouring.
+// flag, selection by line and column (Range), and working find, replace and go-to dialogs. Tabs
+// become spaces up to the next tab stop, as the editor's columns count them. No syntax colouring.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,12 +22,51 @@ namespace FastColoredTextBoxNS
             AcceptsTab = true;
             AcceptsReturn = true;
             WordWrap = false;
+            HideSelection = false;
+            // No built-in menu: the owner's ContextMenuStrip is the editor's right-click menu.
+            ContextMenu = null;
             ScrollBars = ScrollBars.Both;
             Font = new Font(FontFamily.GenericMonospace, 10f);
             TabLength = 4;
         }
 
+        /// <summary>The first focus keeps the caret where it is instead of selecting all.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            int start = SelectionStart, length = SelectionLength;
+            base.OnGotFocus(e);
+            Select(start, length);
+        }
+
         public int TabLength { get; set; }
+
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = ExpandTabs(value); }
+        }
+
+        private string ExpandTabs(string text)
+        {
+            if (text == null || text.IndexOf('\t') < 0) return text;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            int col = 0;
+            foreach (char c in text)
+            {
+                if (c == '\t')
+                {
+                    int n = TabLength - col % TabLength;
+                    sb.Append(' ', n);
+                    col += n;
+                }
+                else
+                {
+                    sb.Append(c);
+                    col = c == '\n' ? 0 : col + 1;
+                }
+            }
+            return sb.ToString();
+        }
 
         /// <summary>Set by every change of the text, cleared by the owner.</summary>
         public bool IsChanged { get; set; }
@@ -75,6 +114,12 @@ namespace FastColoredTextBoxNS
         {
             if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
             if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
+            if (keyData == Keys.Tab)
+            {
+                int col = SelectionStart - (Text.LastIndexOf('\n', Math.Max(0, SelectionStart - 1)) + 1);
+                SelectedText = new string(' ', TabLength - col % TabLength);
+                return true;
+            }
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
@@ -167,7 +212,8 @@ namespace FastColoredTextBoxNS
             this.tb = tb;
             Text = blnReplace ? "Replace" : "Find";
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            ClientSize = new Size(400, 100);
+            ClientSize = new Size(400, blnReplace ? 100 : 70);
+            chkCase.Top = blnReplace ? 70 : 40;
             txtFind.Text = tb.SelectedText;
             Controls.Add(new Label { Text = "Find what:", Left = 10, Top = 13, Width = 80 });
             Controls.Add(txtFind);
