@@ -1017,7 +1017,7 @@ namespace JStudio
                     {
                         project.removeSiteItem(info.Path);
                     }
-                    trvProject.Nodes.Remove(treeNode);
+                    treeNode.Remove();
 
 
                     XmlWriter.updateProjet(project);
@@ -1219,7 +1219,7 @@ namespace JStudio
                             if (File.Exists(strFileNameWithPath))
                             {
                                 blnFileExists = true;
-                                if (DialogResult.No == MessageBox.Show(ResourceStrings.OVERWRITE_ADD_FILE, ResourceStrings.APPLICATION_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+                                if (DialogResult.No == MessageBox.Show(string.Format(ResourceStrings.OVERWRITE_ADD_FILE, fileName), ResourceStrings.APPLICATION_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                                 {
                                     return;
                                 }

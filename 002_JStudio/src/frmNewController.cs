@@ -9,7 +9,7 @@ namespace JStudio
         public frmNewController()
         {
             Text = "New Controller";
-            Controls["label1"].Text = "Controller &Name:";
+            Controls["label1"].Text = "&Controller:";
         }
 
         protected override string NameMessage

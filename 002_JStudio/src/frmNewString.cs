@@ -19,7 +19,7 @@ namespace JStudio
 
         public frmNewString()
         {
-            lblPrefix = new Label { Location = new Point(70, 15), AutoSize = true };
+            lblPrefix = new Label { Location = new Point(70, 14), Height = 20 };
             txtKey = new TextBox { Location = new Point(200, 12), Width = 190, CharacterCasing = CharacterCasing.Upper };
             txtText = new TextBox { Location = new Point(70, 40), Width = 320 };
             radBackend = new RadioButton { Text = "Back-end", Location = new Point(16, 72), AutoSize = true };
@@ -62,7 +62,13 @@ namespace JStudio
         public string Prefix
         {
             get { return lblPrefix.Text; }
-            set { lblPrefix.Text = value; txtKey.Left = lblPrefix.Right + 2; txtKey.Width = 390 - txtKey.Left; }
+            set
+            {
+                lblPrefix.Text = value;
+                lblPrefix.Width = TextRenderer.MeasureText(value, lblPrefix.Font).Width + 4;
+                txtKey.Left = lblPrefix.Right + 2;
+                txtKey.Width = 390 - txtKey.Left;
+            }
         }
 
         public string StringKey { get { return Prefix + txtKey.Text; } }
