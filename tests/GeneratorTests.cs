@@ -48,5 +48,89 @@ namespace JStudio.Tests
                 Assert.DoesNotMatch(new Regex(@"\{[A-Za-z_/]+\}|__[a-z_]+__"), Path.GetFileName(f) + File.ReadAllText(f));
             }
         }
+    
+        static string Files(Project p, params string[] path)
+        {
+            return Path.Combine(p.ProjectFolder, "files", Path.Combine(path));
+        }
+
+        [Fact]
+        public void ViewsModelsControllersAndStrings()
+        {
+            Project p = NewComponent(JoomlaVersion.Joomla30);
+            Generator generator = new Generator();
+            generator.addView("Dashboard", true, true, true, true, "My Dashboard");
+            generator.addView("Catalog", false, false, false, false, "The Catalog");
+            generator.addModel("Extra", true);
+            generator.addController("Extra", false);
+            Assert.Throws<Exception>(() => generator.addView("Dashboard", true, false, false, false, "Again"));
+
+            Assert.True(File.Exists(Files(p, "admin", "views", "dashboard", "view.html.php")));
+            Assert.True(File.Exists(Files(p, "admin", "models", "dashboard.php")));
+            Assert.True(File.Exists(Files(p, "admin", "controllers", "dashboard.php")));
+            Assert.True(File.Exists(Files(p, "site", "views", "catalog", "tmpl", "default.xml")));
+            Assert.DoesNotContain("if_backend", File.ReadAllText(Files(p, "site", "views", "catalog", "view.html.php")));
+            Assert.Contains("class MyCompModelExtra extends JModelLegacy", File.ReadAllText(Files(p, "admin", "models", "extra.php")));
+            Assert.Contains("class MyCompControllerExtra extends JControllerLegacy", File.ReadAllText(Files(p, "site", "controllers", "extra.php")));
+            Assert.Contains("'view', 'dashboard'", File.ReadAllText(Files(p, "admin", "controller.php")));
+            Assert.Contains("JHtmlSidebar::addEntry", File.ReadAllText(Files(p, "admin", "helpers", "mycomp.php")));
+            Assert.Contains("view=\"dashboard\"", File.ReadAllText(Files(p, "mycomp.xml")));
+
+            Generator.addLanguageString("COM_MYCOMP_HELLO", "Hello", false, false);
+            Generator.addLanguageString("COM_MYCOMP_HELLO", "Hello \"again\"", false, false);
+            string ini = File.ReadAllText(Files(p, "site", "language", "en-GB.com_mycomp.ini"));
+            Assert.Single(Regex.Matches(ini, "COM_MYCOMP_HELLO="));
+            Assert.Contains("COM_MYCOMP_HELLO=\"Hello again\"", ini);
+            Assert.Contains("COM_MYCOMP_CATALOG_VIEW_DEFAULT_TITLE=\"The Catalog\"", File.ReadAllText(Files(p, "admin", "language", "en-GB.com_mycomp.sys.ini")));
+        }
+
+        [Theory]
+        [InlineData(JoomlaVersion.Joomla25)]
+        [InlineData(JoomlaVersion.Joomla30)]
+        public void ManagementCodeForATable(JoomlaVersion version)
+        {
+            Project p = NewComponent(version);
+            ComponentTable table = new ComponentTable { TableName = "Items", PhysicalName = "#__mycomp_items", FormController = "Item", ListController = "Items" };
+            foreach (string type in new[] { "IdentifierTableField", "StateTableField", "OrderingTableField", "LongTextTableField", "DateTableField" })
+            {
+                table.Fields.Add(FieldTypeTests.NewField(type, type == "IdentifierTableField" ? "id" : type.Replace("TableField", "").ToLower()));
+            }
+            ComponentTable locked = new ComponentTable { TableName = "Locked", PhysicalName = "#__mycomp_locked", FormController = "Lock", ListController = "Locks", Locked = true };
+            p.Tables.Add(table);
+            p.Tables.Add(locked);
+
+            Generator generator = new Generator();
+            generator.generateSqlInstallScript();
+            generator.generateSqlUninstallScript();
+            generator.generateSqlInstallScript();
+            Assert.Equal(1, generator.generateBackendManagementForAllTables());
+            generator.generateFrontendManagementForTable(table);
+            generator.addCategoriesMenu();
+            string package = Generator.createPackage();
+
+            Assert.True(table.Generated);
+            Assert.False(locked.Generated);
+            string install = File.ReadAllText(Files(p, "admin", "sql", "install.mysql.utf8.sql"));
+            Assert.Single(Regex.Matches(install, "CREATE TABLE IF NOT EXISTS `#__mycomp_items`"));
+            Assert.Contains("PRIMARY KEY (`id`)", install);
+            Assert.Contains("DROP TABLE IF EXISTS `#__mycomp_items`;", File.ReadAllText(Files(p, "admin", "sql", "uninstall.mysql.utf8.sql")));
+            foreach (string file in new[] { "controllers/item.php", "controllers/items.php", "models/item.php", "models/items.php", "tables/item.php",
+                "models/forms/item.xml", "views/items/tmpl/default.php", "views/item/tmpl/edit.php" })
+            {
+                Assert.True(File.Exists(Files(p, "admin", file)), file);
+            }
+            Assert.True(File.Exists(Files(p, "site", "models", "items.php")));
+            Assert.False(File.Exists(Files(p, "admin", "models", "locks.php")));
+            Assert.Contains("COM_MYCOMP_CATEGORIES_TITLE", File.ReadAllText(Files(p, "mycomp.xml")));
+            foreach (string f in Directory.GetFiles(Path.Combine(p.ProjectFolder, "files"), "*.*", SearchOption.AllDirectories))
+            {
+                if (f != package)
+                    Assert.DoesNotMatch(new Regex(@"\{[A-Za-z_/]+\}|__[a-z_]+__"), File.ReadAllText(f));
+            }
+            using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile(package))
+            {
+                Assert.True(zip.ContainsEntry("mycomp.xml"));
+            }
+        }
     }
 }

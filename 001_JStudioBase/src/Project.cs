@@ -176,6 +176,15 @@ namespace JStudioBase
         }
 
         /**
+         * Make a project the current one again, as after a project that failed to load
+         * @param project The project to make current
+         */
+        public static void setCurrent(Project project)
+        {
+            currentProject = project;
+        }
+
+        /**
          * Function to retireve the current project
          * @return Project Instance
          */

@@ -157,6 +157,8 @@ namespace JStudio
 
         public static Project ReadXml(string strPath, bool blnShowErrorMessage)
         {
+            // A project that fails to load must not stay the current one.
+            Project previous = Project.Current();
             try
             {
                 XmlDocument xmlDocument = new XmlDocument();
@@ -234,6 +236,7 @@ namespace JStudio
             }
             catch (Exception x)
             {
+                Project.setCurrent(previous);
                 if (blnShowErrorMessage)
                 {
                     MessageBox.Show(x.Message);

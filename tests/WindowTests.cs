@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FarsiLibrary.Win;
+using FastColoredTextBoxNS;
+using JStudio.FieldTypeDesigners;
+using JStudioBase;
+using JStudioBase.FieldTypes;
+using Xunit;
+
+namespace JStudio.Tests
+{
+    public class WindowTests
+    {
+        static Control Find(Control form, string strName)
+        {
+            return form.Controls.Find(strName, true).Single();
+        }
+
+        [Fact]
+        public void MainWindowStartsWithTreeShownAndSearchResultsHidden()
+        {
+            using (frmJStudio form = new frmJStudio())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("JStudio", form.Text);
+                Assert.True(Find(form, "trvProject").Visible);
+                Assert.False(Find(form, "trvOutput").Visible);
+                Assert.Equal(17, ((TreeView) Find(form, "trvProject")).ImageList.Images.Count);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void DocumentMarksChangesSavesAndReloads()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<?php\n\techo 1;\n");
+            ProjectDocument document = DocumentFactory.createDocument(".PHP");
+            Assert.Null(DocumentFactory.createDocument(".zip"));
+            document.load(file);
+            FATabStripItem tab = new FATabStripItem(Path.GetFileName(file), document.getControl());
+            document.Tab = tab;
+            FastColoredTextBox editor = (FastColoredTextBox) tab.Controls[0];
+            Assert.True(document.canClose());
+
+            editor.InsertText("// a");
+            editor.InsertText("b");
+            Assert.False(document.canClose());
+            Assert.EndsWith(".tmp*", tab.Title);
+            Assert.False(tab.Title.EndsWith("**"));
+            document.undo();
+            Assert.Equal("// a<?php", editor.Text.Substring(0, 9));
+            document.redo();
+
+            document.save();
+            Assert.StartsWith("// ab<?php", File.ReadAllText(file));
+            Assert.True(document.canClose());
+            Assert.False(tab.Title.EndsWith("*"));
+
+            File.WriteAllText(file, "changed");
+            document.reload();
+            document.undo();
+            Assert.Equal("changed", editor.Text);
+            Assert.True(document.canClose());
+        }
+
+        [Fact]
+        public void TableBuiltThroughTheDialogsIsSavedAndReopened()
+        {
+            Project p = GeneratorTests.NewComponent(JoomlaVersion.Joomla30);
+            ComponentTable table = new ComponentTable { TableName = "Items", PhysicalName = "#__mycomp_items", FormController = "Item", ListController = "Items" };
+            foreach (string[] f in new[] { new[] { "IdentifierTableField", "", "ID" }, new[] { "LongTextTableField", "body", "Body" } })
+            {
+                using (frmNewField dialog = new frmNewField { Project = p, Table = table })
+                {
+                    dialog.Show();
+                    ComboBox types = (ComboBox) Find(dialog, "cmbFieldType");
+                    types.SelectedItem = types.Items.Cast<JStudioBase.FieldTypeDesigners.FieldTypeDesigner>().First(d => d.getFieldDataTypeName() == f[0]);
+                    if (f[1] != "") Find(dialog, "txtFieldName").Text = f[1];
+                    Find(dialog, "txtLabel").Text = f[2];
+                    ((Button) Find(dialog, "btnOK")).PerformClick();
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                    table.Fields.Add(dialog.Field);
+                }
+            }
+            Assert.Equal("id", table.Fields[0].FieldName);
+
+            table.Generated = true;
+            using (frmNewTable dialog = new frmNewTable { Table = table, Project = p, TableSuffix = "MyComp" })
+            {
+                dialog.Show();
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Same(table, dialog.Table);
+            }
+            Assert.False(table.Generated);
+            p.Tables.Add(table);
+
+            string jpr = Path.Combine(p.ProjectFolder, "MyComp.jpr");
+            XmlWriter.SaveProjectToXml(p, jpr);
+            Project read = XmlWriter.ReadXml(jpr, false);
+            Assert.Equal(new[] { "id", "body" }, read.Tables[0].Fields.Select(f => f.FieldName));
+            Assert.IsType<JStudio.FieldTypes.LongTextTableField>(read.Tables[0].Fields[1]);
+        }
+    }
+}
