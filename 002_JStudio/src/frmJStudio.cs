@@ -2107,8 +2107,13 @@ namespace JStudio
                             info.NodeType == ItemType.PackageFile || info.NodeType == ItemType.FilesRootFolder)
                         {
                             // Opens the folder holding the item in the system shell; for a folder
-                            // this is its parent.
-                            Process.Start(Path.GetDirectoryName(info.Path));
+                            // this is its parent. Mono cannot open a folder through the shell, so
+                            // there the desktop's opener is started directly.
+                            string strFolder = Path.GetDirectoryName(info.Path);
+                            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                                Process.Start("xdg-open", "\"" + strFolder + "\"");
+                            else
+                                Process.Start(strFolder);
                         }
                     }
                 }
