@@ -103,6 +103,10 @@ namespace FarsiLibrary.Win
         /// <summary>Removes a tab without asking: TabStripItemClosing is not raised.</summary>
         public void RemoveTab(FATabStripItem item)
         {
+            // Mono neither moves the selection off a removed selected page nor shows the next
+            // one, so its neighbour (the left one for the last tab) is selected first.
+            int index = TabPages.IndexOf(item);
+            if (item == SelectedTab && TabCount > 1) SelectedIndex = index == TabCount - 1 ? index - 1 : index + 1;
             TabPages.Remove(item);
             OnItemSelected();
         }

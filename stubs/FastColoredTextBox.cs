@@ -129,6 +129,9 @@ namespace FastColoredTextBoxNS
             Focus();
         }
 
+        // Mono's TextBox.SelectAll selects nothing when the caret is after a final line break.
+        public new void SelectAll() { Select(0, TextLength); }
+
         public void DoSelectionVisible() { ScrollToCaret(); }
 
         public void ShowFindDialog() { new FindReplaceForm(this, false).Show(FindForm()); }

@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FarsiLibrary.Win;
 using FastColoredTextBoxNS;
@@ -54,6 +56,8 @@ namespace JStudio.Tests
             document.undo();
             Assert.Equal("// a<?php", editor.Text.Substring(0, 9));
             document.redo();
+            document.selectAll();   // the caret is after the final line break
+            Assert.Equal(editor.Text, editor.SelectedText);
 
             document.save();
             Assert.StartsWith("// ab<?php", File.ReadAllText(file));
@@ -65,6 +69,40 @@ namespace JStudio.Tests
             document.undo();
             Assert.Equal("changed", editor.Text);
             Assert.True(document.canClose());
+        }
+
+        [Fact]
+        public void ClosingTheSelectedTabShowsItsNeighbour()
+        {
+            using (frmJStudio form = new frmJStudio())
+            {
+                form.Show();
+                FATabStrip strip = (FATabStrip) Find(form, "fatFiles");
+                FATabStripItem[] tabs = new FATabStripItem[3];
+                for (int i = 0; i < tabs.Length; i++)
+                {
+                    string file = Path.GetTempFileName();
+                    File.WriteAllText(file, "tab " + i);
+                    ProjectDocument document = DocumentFactory.createDocument(".php");
+                    document.load(file);
+                    tabs[i] = new FATabStripItem(Path.GetFileName(file), document.getControl());
+                    tabs[i].Tag = new TabInfo { FileName = file, ProjectDocument = document };
+                    strip.Items.Add(tabs[i]);
+                }
+                // The selected middle tab, then the selected last one, closed with the close mark.
+                foreach (int[] step in new[] { new[] { 1, 2 }, new[] { 2, 0 } })
+                {
+                    strip.SelectedItem = tabs[step[0]];
+                    Rectangle r = strip.GetTabRect(strip.TabPages.IndexOf(tabs[step[0]]));
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(strip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.Right - 10, r.Top + r.Height / 2, 0) });
+                    Application.DoEvents();
+                    Assert.DoesNotContain(tabs[step[0]], strip.Items);
+                    Assert.Same(tabs[step[1]], strip.SelectedItem);
+                    Assert.True(tabs[step[1]].Visible);
+                }
+                form.Close();
+            }
         }
 
         [Fact]
