@@ -91,7 +91,7 @@ namespace JStudio.Tests
         {
             Project p = NewComponent(version);
             ComponentTable table = new ComponentTable { TableName = "Items", PhysicalName = "#__mycomp_items", FormController = "Item", ListController = "Items" };
-            foreach (string type in new[] { "IdentifierTableField", "StateTableField", "OrderingTableField", "LongTextTableField", "DateTableField" })
+            foreach (string type in new[] { "IdentifierTableField", "LongTextTableField", "StateTableField", "OrderingTableField", "DateTableField" })
             {
                 table.Fields.Add(FieldTypeTests.NewField(type, type == "IdentifierTableField" ? "id" : type.Replace("TableField", "").ToLower()));
             }
@@ -119,6 +119,11 @@ namespace JStudio.Tests
             {
                 Assert.True(File.Exists(Files(p, "admin", file)), file);
             }
+            // The Long Text field, the first that can, carries the edit link; the footer spans every column.
+            string list = File.ReadAllText(Files(p, "admin", "views", "items", "tmpl", "default.php"));
+            Assert.DoesNotContain("$textLimit", list);
+            Assert.Matches(@"task=item\.edit&id=[^\n]*\n\s*<\?php\s*\$text = \$item->longtext;", list);
+            Assert.Contains("colspan=\"" + Regex.Matches(list, "<th[ >]").Count + "\"", list);
             Assert.True(File.Exists(Files(p, "site", "models", "items.php")));
             Assert.False(File.Exists(Files(p, "admin", "models", "locks.php")));
             Assert.Contains("COM_MYCOMP_CATEGORIES_TITLE", File.ReadAllText(Files(p, "mycomp.xml")));

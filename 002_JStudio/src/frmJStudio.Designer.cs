@@ -894,7 +894,7 @@ namespace JStudio
             this.generateFrontendManagementToolStripMenuItem.Name = "generateFrontendManagementToolStripMenuItem";
             this.generateFrontendManagementToolStripMenuItem.Size = new System.Drawing.Size(249, 22);
             this.generateFrontendManagementToolStripMenuItem.Text = "Generate &front-end management";
-            this.generateFrontendManagementToolStripMenuItem.Visible = true;
+            this.generateFrontendManagementToolStripMenuItem.Visible = false;
             this.generateFrontendManagementToolStripMenuItem.Click += new System.EventHandler(this.generateFrontendManagementToolStripMenuItem_Click);
             // 
             // cmsTableRootMenu

@@ -100,50 +100,6 @@ namespace JStudio.FieldTypes
             return "";
         }
 
-        /// <summary>
-        /// Only Joomla 2.5 gets a heading, titled with the column key the generator defines; other
-        /// versions return an empty string.
-        /// </summary>
-        public override string getListColumnHeading(ComponentTable table, string strColumnTitle)
-        {
-            Project project = Project.Current();
-            StringBuilder builder = new StringBuilder();
-            if (project.JoomlaVersion == JoomlaVersion.Joomla25)
-            {
-                builder.Append("\t\t\t\t<th width=\"auto\" class=\"nowrap\">\n");
-                builder.AppendFormat("\t\t\t\t\t<?php echo JHtml::_('grid.sort',  '{0}', '{1}', $listDirn, $listOrder);?>\n", strColumnTitle, this.getSelectFieldStatement(table.PhysicalName));
-                builder.Append("\t\t\t\t</th>\n");
-            }
-            return builder.ToString();
-        }
-
-        /// <summary>
-        /// Only Joomla 2.5 produces a cell. The output passes through htmlspecialchars, so any
-        /// markup in the text shows as literal characters.
-        /// </summary>
-        public override string getListColumnCell(ComponentTable table, bool blnEditLink)
-        {
-            Project project = Project.Current();
-            StringBuilder builder = new StringBuilder();
-            if (project.JoomlaVersion == JoomlaVersion.Joomla25)
-            {
-                builder.Append("\t\t\t\t<td>\n");
-                builder.Append("\t\t\t\t\t<?php\n");
-                builder.AppendFormat("\t\t\t\t\tif (strpos($item->{0}, '<br />') === false)\n", this.strFieldName);
-                builder.AppendFormat("\t\t\t\t\t\t$item->text = substr($item->{0}, 0, self::$textLimit);\n", this.strFieldName);
-                builder.Append("\t\t\t\t\telse\n");
-                // The cut runs to textLimit+20 so that a "<br />" just past the limit can still be
-                // found. Only text before the first break is kept. Example with textLimit 100:
-                // "Hello<br />World" becomes "Hello". If the break lies beyond the cut, the
-                // pattern doesn't match and the whole cut text is kept.
-                builder.AppendFormat("\t\t\t\t\t\t$item->text = preg_replace('~^(.*?)(<br />)(.*)$~', '$1', substr($item->{0}, 0, self::$textLimit+20));\n", this.strFieldName);
-                builder.Append("\t\t\t\t\t?>\n");
-                builder.Append("\t\t\t\t\t\t<?php echo htmlspecialchars($item->text); ?>\n");
-                builder.Append("\t\t\t\t</td>\n");
-            }
-            return builder.ToString();
-        }
-
         public override string getFullForm(ComponentTable table)
         {
             Project project = Project.Current();
