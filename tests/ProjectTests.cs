@@ -53,23 +53,26 @@ namespace JStudio.Tests
 
             p.addAdminFolder(a + "models");
             p.addAdminFolder(a + "models" + S + "forms");   // inside a tracked folder
+            p.addAdminFolder(a + "models");
+            p.addAdminFolder(a + "modelsx");                // only shares the name's start
             p.addAdminFile(a + "models" + S + "item.php");  // inside a tracked folder
             p.addAdminFile(a + "controller.php");
             p.addAdminFile(a + "controller.php");
             p.addSiteFolder(s + "views");
             p.addSiteFile(s + "router.php");
-            Assert.Equal(new[] { "models" }, p.AdminFolders);
+            p.addSiteFile(s + "viewsnote.txt");
+            Assert.Equal(new[] { "models", "modelsx" }, p.AdminFolders);
             Assert.Equal(new[] { "controller.php" }, p.AdminFiles);
             Assert.Equal(new[] { "views" }, p.SiteFolders);
-            Assert.Equal(new[] { "router.php" }, p.SiteFiles);
+            Assert.Equal(new[] { "router.php", "viewsnote.txt" }, p.SiteFiles);
 
             p.removeAdminItem(a + "models");
             p.removeAdminItem(a + "controller.php");
             p.removeSiteItem(s + "views");
-            Assert.Empty(p.AdminFolders);
+            Assert.Equal(new[] { "modelsx" }, p.AdminFolders);
             Assert.Empty(p.AdminFiles);
             Assert.Empty(p.SiteFolders);
-            Assert.Equal(new[] { "router.php" }, p.SiteFiles);
+            Assert.Equal(new[] { "router.php", "viewsnote.txt" }, p.SiteFiles);
         }
 
         class Column : TableField

@@ -558,7 +558,7 @@ namespace JStudioBase
             {
                 // A file inside an already tracked folder is not listed separately. This keeps
                 // each path recorded only once, either through its folder or as a file.
-                if (Helper.isPathContained(strFile, strAdminPath + strFolder))
+                if (Helper.isPathContained(strFile, strAdminPath + strFolder + System.IO.Path.DirectorySeparatorChar))
                     return;
             }
 
@@ -598,7 +598,7 @@ namespace JStudioBase
             foreach (String strFolder in siteFolders)
             {
                 // A file inside an already tracked site folder is skipped, mirroring addAdminFile.
-                if (Helper.isPathContained(strFile, strSitePath + strFolder))
+                if (Helper.isPathContained(strFile, strSitePath + strFolder + System.IO.Path.DirectorySeparatorChar))
                     return;
             }
 
@@ -638,7 +638,7 @@ namespace JStudioBase
             {
                 // A folder nested inside one already tracked is ignored. Folders that were tracked
                 // earlier and sit inside the new folder are not removed here.
-                if (Helper.isPathContained(strFolder, strAdminPath + strCurrentFolder))
+                if (Helper.isPathContained(Helper.getFolderPath(strFolder), strAdminPath + strCurrentFolder + System.IO.Path.DirectorySeparatorChar))
                     return;
             }
             
@@ -669,7 +669,7 @@ namespace JStudioBase
             foreach (String strCurrentFolder in siteFolders)
             {
                 // A site folder nested inside one already tracked is ignored.
-                if (Helper.isPathContained(strFolder, strSitePath + strCurrentFolder))
+                if (Helper.isPathContained(Helper.getFolderPath(strFolder), strSitePath + strCurrentFolder + System.IO.Path.DirectorySeparatorChar))
                     return;
             }
             
@@ -722,7 +722,7 @@ namespace JStudioBase
             foreach (String strFile in adminFiles)
             {
                 // A file is dropped when it lies inside the removed item, or is that item.
-                if (Helper.isPathContained(strAdminPath + strFile, strItem))
+                if (Helper.isPathContained(strAdminPath + strFile + System.IO.Path.DirectorySeparatorChar, Helper.getFolderPath(strItem)))
                 {
                     listTemp.Add(strFile);
                 }
@@ -776,7 +776,7 @@ namespace JStudioBase
             foreach (String strFile in siteFiles)
             {
                 // Site files inside, or equal to, the removed item are dropped.
-                if (Helper.isPathContained(strSitePath + strFile, strItem))
+                if (Helper.isPathContained(strSitePath + strFile + System.IO.Path.DirectorySeparatorChar, Helper.getFolderPath(strItem)))
                 {
                     listTemp.Add(strFile);
                 }
