@@ -58,6 +58,8 @@ namespace JStudio.Tests
                 ((LongTextTableField) field).UseHTMLEditor = true;
                 ((LongTextTableField) field).Columns = 60;
             }
+            if (field is JStudioBasePlugins.FieldTypes.DBListTableField)
+                ((JStudioBasePlugins.FieldTypes.DBListTableField) field).Query = "SELECT id, name FROM #__mycomp_items WHERE name <> \"\"";
             table.Fields.Add(field);
 
             string sql = table.generateCreateSqlScript(false, p);
@@ -106,6 +108,9 @@ namespace JStudio.Tests
             TableField color = NewField("ColorTableField", "c");
             color.DefaultValue = "it's";
             Assert.Contains("DEFAULT 'it''s'", color.generateFieldSQL());
+            TableField file = NewField("FileTableField", "f");
+            file.DefaultValue = "it's";
+            Assert.Contains("DEFAULT 'it\\'s'", file.generateFieldSQL());
             TableField boolean = NewField("BooleanTableField", "b");
             boolean.DefaultValue = "Yes";
             Assert.Contains("DEFAULT 1", boolean.generateFieldSQL());

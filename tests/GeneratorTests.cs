@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JStudioBase;
+using JStudioBasePlugins.FieldTypes;
 using Xunit;
 
 namespace JStudio.Tests
@@ -95,7 +96,26 @@ namespace JStudio.Tests
             {
                 table.Fields.Add(FieldTypeTests.NewField(type, type == "IdentifierTableField" ? "id" : type.Replace("TableField", "").ToLower()));
             }
-            ComponentTable locked = new ComponentTable { TableName = "Locked", PhysicalName = "#__mycomp_locked", FormController = "Lock", ListController = "Locks", Locked = true };
+            ComponentTable locked = new ComponentTable { TableName = "Locked", PhysicalName = "#__MyComp_Locked", FormController = "Lock", ListController = "Locks", Locked = true };
+            // Items references itself and the locked table, which links back to items; a
+            // collection whose items table is gone; an option list filtered by its value "0".
+            foreach (string[] f in new[] { new[] { "parent_id", "#__mycomp_items" }, new[] { "lock_id", "#__MyComp_Locked" } })
+            {
+                DBListTableField reference = (DBListTableField) FieldTypeTests.NewField("DBListTableField", f[0]);
+                reference.Table = f[1];
+                reference.KeyField = reference.DisplayField = "id";
+                reference.Query = "SELECT id, id FROM " + f[1];
+                table.Fields.Add(reference);
+            }
+            MultipleOptionDBListTableField tags = (MultipleOptionDBListTableField) FieldTypeTests.NewField("MultipleOptionDBListTableField", "tags");
+            tags.Table = "#__mycomp_items";
+            tags.KeyField = tags.DisplayField = "id";
+            locked.Fields.Add(tags);
+            table.Fields.Add(FieldTypeTests.NewField("CollectionTableField", "lines"));
+            OptionListTableField kind = (OptionListTableField) FieldTypeTests.NewField("OptionListTableField", "kind");
+            kind.Items.Add(new OptionListTableField.OptionItem("0", "Plain"));
+            kind.UseFilterControl = true;
+            table.Fields.Add(kind);
             p.Tables.Add(table);
             p.Tables.Add(locked);
 
@@ -104,7 +124,9 @@ namespace JStudio.Tests
             generator.generateSqlUninstallScript();
             generator.generateSqlInstallScript();
             Assert.Equal(1, generator.generateBackendManagementForAllTables());
+            p.SiteFolders.Remove("models");
             generator.generateFrontendManagementForTable(table);
+            Assert.Contains("models", p.SiteFolders);
             generator.addCategoriesMenu();
             string package = Generator.createPackage();
 
@@ -113,7 +135,9 @@ namespace JStudio.Tests
             string install = File.ReadAllText(Files(p, "admin", "sql", "install.mysql.utf8.sql"));
             Assert.Single(Regex.Matches(install, "CREATE TABLE IF NOT EXISTS `#__mycomp_items`"));
             Assert.Contains("PRIMARY KEY (`id`)", install);
+            Assert.Contains("REFERENCES `#__MyComp_Locked` (`id`) ON DELETE CASCADE;", install);
             Assert.Contains("DROP TABLE IF EXISTS `#__mycomp_items`;", File.ReadAllText(Files(p, "admin", "sql", "uninstall.mysql.utf8.sql")));
+            Assert.Contains("if ( $kind != '' ) {", File.ReadAllText(Files(p, "admin", "models", "items.php")));
             foreach (string file in new[] { "controllers/item.php", "controllers/items.php", "models/item.php", "models/items.php", "tables/item.php",
                 "models/forms/item.xml", "views/items/tmpl/default.php", "views/item/tmpl/edit.php" })
             {

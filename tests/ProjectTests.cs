@@ -65,6 +65,10 @@ namespace JStudio.Tests
             Assert.Equal(new[] { "controller.php" }, p.AdminFiles);
             Assert.Equal(new[] { "views" }, p.SiteFolders);
             Assert.Equal(new[] { "router.php", "viewsnote.txt" }, p.SiteFiles);
+            p.addLanguage("de-DE");
+            p.addLanguage("de-DE");
+            Assert.Equal(new[] { "en-GB.com_mycomp.ini", "de-DE.com_MyComp.sys.ini", "de-DE.com_MyComp.ini" }, p.AdminLanguageFiles);
+            Assert.Equal(new[] { "de-DE.com_MyComp.ini" }, p.SiteLanguageFiles);
 
             p.removeAdminItem(a + "models");
             p.removeAdminItem(a + "controller.php");

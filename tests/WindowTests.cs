@@ -105,6 +105,68 @@ namespace JStudio.Tests
             }
         }
 
+        static object Call(frmJStudio form, string strMethod, params object[] args)
+        {
+            return typeof(frmJStudio).GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        static TreeNode Node(TreeNodeCollection nodes, Func<TreeNodeInfo, bool> match)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag is TreeNodeInfo && match((TreeNodeInfo) node.Tag))
+                    return node;
+                TreeNode found = Node(node.Nodes, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void OpenEditThatCannotBeSavedStopsGenerationAndDelete()
+        {
+            Project p = GeneratorTests.NewComponent(JoomlaVersion.Joomla30);
+            ComponentTable table = new ComponentTable { TableName = "Items", PhysicalName = "#__mycomp_items", FormController = "Item", ListController = "Items" };
+            table.Fields.Add(FieldTypeTests.NewField("IdentifierTableField", "id"));
+            p.Tables.Add(table);
+            string controller = Path.Combine(p.ProjectFolder, "files", "admin", "controller.php");
+            string folder = Path.Combine(p.ProjectFolder, "notes");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "note.php"), "<?php\n");
+            using (frmJStudio form = new frmJStudio())
+            using (Timer answer = new Timer { Interval = 50 })
+            {
+                // Every question and message is answered with Yes or OK.
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                        box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes" || b.Text == "OK").PerformClick();
+                };
+                form.Show();
+                typeof(frmJStudio).GetField("project", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, p);
+                Call(form, "buildComponentTreeView");
+                Call(form, "updateTablesNode");
+                ProjectDocument document = (ProjectDocument) Call(form, "createTab", Path.Combine(folder, "note.php"));
+                ((FastColoredTextBox) document.getControl()).InsertText("// edit");
+                Directory.Delete(folder, true);
+                answer.Start();
+
+                TreeNodeCollection tree = ((TreeView) Find(form, "trvProject")).Nodes;
+                FieldInfo selected = typeof(frmJStudio).GetField("selectedTreeNode", BindingFlags.NonPublic | BindingFlags.Instance);
+                Call(form, "generateBackendManagementToolStripMenuItem_Click", null, EventArgs.Empty);
+                selected.SetValue(form, Node(tree, i => i.Table == table));
+                Call(form, "generateBackendManagementToolStripMenuItem1_Click", null, EventArgs.Empty);
+                selected.SetValue(form, Node(tree, i => i.Path == controller));
+                Call(form, "deleteItemToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                Assert.False(table.Generated);
+                Assert.True(File.Exists(controller));
+                Assert.StartsWith("// edit", ((FastColoredTextBox) document.getControl()).Text);
+                answer.Stop();
+            }
+        }
+
         [Fact]
         public void TableBuiltThroughTheDialogsIsSavedAndReopened()
         {

@@ -38,8 +38,8 @@ namespace JStudioBase
             strFolder = strFolder.Trim().Replace('/', Path.DirectorySeparatorChar);
             strFullPath = strFullPath.Trim().Replace('/', Path.DirectorySeparatorChar);
 
-            // Plain prefix check, so "c:\temp" also matches "c:\temp2\x" and would return "2\x";
-            // with no trailing separator on the folder the result starts with one.
+            // "c:\temp2\x" is not under "c:\temp"; with no trailing separator on the folder the
+            // result starts with one.
             if( isPathContained( strFullPath, strFolder ) )
                 return strFullPath.Substring( strFolder.Length );
             // An empty string means the path is not under the folder.
@@ -48,7 +48,7 @@ namespace JStudioBase
 
         public static bool isPathContained( string strContained, string strContainer )
         {
-            return strContained.Trim().Replace( '/', Path.DirectorySeparatorChar).StartsWith( strContainer.Trim().Replace( '/', Path.DirectorySeparatorChar ) );
+            return strContained.Trim().Replace( '/', Path.DirectorySeparatorChar).StartsWith( getFolderPath( strContainer.Trim().Replace( '/', Path.DirectorySeparatorChar ) ) );
         }
 
         /// <summary>
@@ -97,11 +97,11 @@ namespace JStudioBase
                 string fileContent = File.ReadAllText(strFilePath);
                 // Each tag line is replaced in full up to the newline, and each match is rewritten
                 // again on every run, so running twice gives the same text.
-                fileContent = (new Regex(@"\*\s*@author([^\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@author\t\t" + project.AuthorName);
-                fileContent = (new Regex(@"\*\s*@copyright([^\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@copyright\t" + project.Copyright);
-                fileContent = (new Regex(@"\*\s*@license([^\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@license\t" + project.License);
-                fileContent = (new Regex(@"\*\s*@version([^\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@version\t" + project.Version );
-                fileContent = (new Regex(@"\*\s*@package([^\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@package\t" + strPackageName );
+                fileContent = (new Regex(@"\*\s*@author([^\r\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@author\t\t" + project.AuthorName);
+                fileContent = (new Regex(@"\*\s*@copyright([^\r\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@copyright\t" + project.Copyright);
+                fileContent = (new Regex(@"\*\s*@license([^\r\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@license\t" + project.License);
+                fileContent = (new Regex(@"\*\s*@version([^\r\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@version\t" + project.Version );
+                fileContent = (new Regex(@"\*\s*@package([^\r\n]+)", RegexOptions.Multiline)).Replace(fileContent, "*\t@package\t" + strPackageName );
                 // The file is rewritten even when nothing matched, which resets its write time.
                 File.WriteAllText(strFilePath, fileContent);
             }

@@ -905,7 +905,7 @@ namespace JStudioBase
         public void addLanguage(String strLanguageCode)
         {
             //Check that the language tag is correct
-            if (Regex.Match(strLanguage, @"\w\s\-\w\w").Success)
+            if (Regex.Match(strLanguageCode, @"\w\-\w\w").Success)
             {
                 // The name is stripped of non-word characters, so file names follow the getComName
                 // form. For example, "My Shop" with en-GB gives en-GB.com_MyShop.ini.
@@ -926,21 +926,21 @@ namespace JStudioBase
                     + System.IO.Path.DirectorySeparatorChar;
 
                 //Compute the admin path to the languages folder
-                String strAdminPath = strBasePath + strAdminLanguageFolder;
-                // These paths have no trailing separator added here, unlike those built with
-                // getFolderPath in getItemType.
-                String strSitePath = strBasePath + strSiteLanguageFolder;
+                String strAdminPath = Helper.getFolderPath(strBasePath + strAdminLanguageFolder);
+                // Both paths end with a separator, as those built in getItemType, so a stored name
+                // joined to them gives the same full path as the new file.
+                String strSitePath = Helper.getFolderPath(strBasePath + strSiteLanguageFolder);
 
                 //1. Add the back file 
-                if (!_isFileInList(adminLanguageFiles, strFileBack, strAdminPath))
+                if (!_isFileInList(adminLanguageFiles, strAdminPath + strFileBack, strAdminPath))
                     adminLanguageFiles.Add(strFileBack);
 
                 //2. Add the front file 
-                if (!_isFileInList(adminLanguageFiles, strFileFront, strAdminPath))
+                if (!_isFileInList(adminLanguageFiles, strAdminPath + strFileFront, strAdminPath))
                     adminLanguageFiles.Add(strFileFront);
 
                 //3 Add the site file
-                if (!_isFileInList(siteLanguageFiles, strSiteFile, strSitePath))
+                if (!_isFileInList(siteLanguageFiles, strSitePath + strSiteFile, strSitePath))
                     siteLanguageFiles.Add(strSiteFile);
             }
         }

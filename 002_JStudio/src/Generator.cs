@@ -93,10 +93,9 @@ namespace JStudio
             {
                 string newFilename = Path.GetFileName(f);
                 newFilename = newFilename.Replace("__lang__", p.Language);
-                // __name__ is replaced before __com_name__. A file name containing __com_name__
-                // therefore has its inner __name__ replaced first, so the __com_name__ token no
-                // longer matches. For example, __com_name__.php with project Foo becomes
-                // _foo_.php.
+                // __name__ is replaced before __com_name__. The order does not matter, since
+                // __com_name__ holds no __name__: __lang__.__com_name__.ini with project Foo
+                // becomes en-GB.com_foo.ini.
                 newFilename = newFilename.Replace("__name__", comName.ToLower());
                 newFilename = newFilename.Replace("__com_name__", "com_" + comName.ToLower());
                 newFilename = newFilename.Replace("__version__", strVersion.ToLower());
@@ -354,7 +353,7 @@ namespace JStudio
                     // pattern unescaped, so regex characters in a key change what is matched. A
                     // definition on the very first line, with no newline before it, is not
                     // matched.
-                    Regex rxdl = new Regex("\\n\\s*" + strKey + "=\\\"[^\\\"]*\\\"");
+                    Regex rxdl = new Regex("\\r?\\n\\s*" + strKey + "=\\\"[^\\\"]*\\\"");
                     fileContent = rxdl.Replace(fileContent, "");
                     // Trailing line breaks are stripped so each append starts exactly one break
                     // sequence after the last entry.
@@ -362,7 +361,7 @@ namespace JStudio
                     // Double quotes are removed from the value because the value is written inside
                     // double quotes and the earlier match stops at the first quote. For example,
                     // Say "hi" is stored as KEY="Say hi".
-                    fileContent += string.Format("\n\r{0}=\"{1}\"", strKey, strValue.Replace("\"", ""));
+                    fileContent += string.Format("\r\n{0}=\"{1}\"", strKey, strValue.Replace("\"", ""));
 
                     File.WriteAllText(fileName, fileContent);
                 }
@@ -1213,7 +1212,7 @@ namespace JStudio
             }
             else
             {
-                string strTitle = string.Format("COM_{0}_{1}_VIEW_DEFAULT_TITLE", comName.ToUpper(), strViewName.ToUpper());
+                string strTitle = string.Format("COM_{0}_{1}_VIEW_DEFAULT_TITLE", comName.ToUpper(), itemName.ToUpper());
                 // The front-end view title is written to the admin system language file, not the
                 // site files.
                 addLanguageString(strTitle, strViewTitle, true, true);
@@ -1457,7 +1456,7 @@ namespace JStudio
                 {
                     // The check runs against every table in the project, not only against the list
                     // being ordered.
-                    if (tf.referencesTable(tab) && !dependants.Contains(tab.PhysicalName))
+                    if (tab != table && tf.referencesTable(tab) && !dependants.Contains(tab.PhysicalName))
                     {
                         dependants.Add(tab.PhysicalName);
                     }
@@ -1574,10 +1573,10 @@ namespace JStudio
             // Text outside the markers is kept.
             if (startPos >= 0)
             {
-                // This assumes the end marker follows the start marker. If IndexOf returns -1 for
-                // the end marker, endPos becomes endMark.Length - 1 and the removal length is
-                // computed from that.
-                int endPos = strText.IndexOf(endMark) + endMark.Length;
+                // The end marker is looked for after the start marker. Without one, the block
+                // runs to the end of the script.
+                int endPos = strText.IndexOf(endMark, startPos);
+                endPos = endPos < 0 ? strText.Length : endPos + endMark.Length;
                 strText = strText.Remove(startPos, endPos - startPos);
             }
 
@@ -1645,7 +1644,8 @@ namespace JStudio
             // any hand-written SQL.
             if (startPos >= 0)
             {
-                int endPos = strText.IndexOf(endMark) + endMark.Length;
+                int endPos = strText.IndexOf(endMark, startPos);
+                endPos = endPos < 0 ? strText.Length : endPos + endMark.Length;
                 strText = strText.Remove(startPos, endPos - startPos);
             }
 
@@ -1987,7 +1987,10 @@ namespace JStudio
 
             strFileName = p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models" + Path.DirectorySeparatorChar + itemName.ToLower() + ".php";
             strControllerFolder = p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models";
-            p.addAdminFolder(p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models");
+            if (blnIsFrontEnd)
+                p.addSiteFolder(p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models");
+            else
+                p.addAdminFolder(p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models");
 
 
 

@@ -40,7 +40,7 @@ namespace JStudio
             // back against the file's own directory. Example: file C:\p\a.xml, folder C:\p\src
             // gives ".\\\\src" because the remaining path keeps its leading separator.
             string strFolder = System.IO.Path.GetDirectoryName(strPath);
-            if (project.ProjectFolder.StartsWith(strFolder))
+            if (Helper.isPathContained(Helper.getFolderPath(project.ProjectFolder), strFolder))
             {
                 strProjectFolder = ".\\" + project.ProjectFolder.Substring(strFolder.Length);
             }
@@ -343,9 +343,9 @@ namespace JStudio
             else
             {
                 // With an empty node name the node's own first child is read; a node with no
-                // children throws here.
+                // children reads as empty.
                 XmlNode textNode = xmlNode.ChildNodes[0];
-                if (textNode.Value == null)
+                if (textNode == null || textNode.Value == null)
                 {
                     return "";
                 }

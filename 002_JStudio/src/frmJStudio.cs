@@ -270,7 +270,7 @@ namespace JStudio
                         if (DialogResult.OK == frm.ShowDialog())
                         {
                             e.Node.Text = table.TableName;
-                            e.Node.SelectedImageIndex = e.Node.ImageIndex = table.Generated?14:16;
+                            e.Node.SelectedImageIndex = e.Node.ImageIndex = table.Locked ? 15 : (table.Generated?14:16);
                             saveProject();
                         }
                     }
@@ -1060,7 +1060,10 @@ namespace JStudio
                             }
                             if (DialogResult.Yes == MessageBox.Show(strMessage, ResourceStrings.APPLICATION_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                             {
-                                saveAllFiles();
+                                if (!saveAllFiles())
+                                {
+                                    return;
+                                }
                                 deleteItem(selectedTreeNode);
                                 // The stored node is cleared after deleting, so a later menu
                                 // action cannot act on a node that no longer exists.
@@ -1659,7 +1662,10 @@ namespace JStudio
                 {
                     // The language file may be open in a tab, so files are saved before the string
                     // is added and reloaded after it.
-                    saveAllFiles();
+                    if (!saveAllFiles())
+                    {
+                        return;
+                    }
                     Generator.addLanguageString(frm.StringKey, frm.StringText, frm.IsBackend, false);
                     loadAllFiles();
                     if (frm.InsertInText && strCurrentOpenFile != null)
@@ -1939,7 +1945,10 @@ namespace JStudio
                     ResourceStrings.APPLICATION_NAME, 
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
-                    saveAllFiles();
+                    if (!saveAllFiles())
+                    {
+                        return;
+                    }
                     Generator generator = new Generator();
                     generator.generateSqlInstallScript();
                     generator.generateSqlUninstallScript();
@@ -2025,7 +2034,10 @@ namespace JStudio
                            ResourceStrings.APPLICATION_NAME,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                         {
-                            saveAllFiles();
+                            if (!saveAllFiles())
+                            {
+                                return;
+                            }
                             Generator generator = new Generator();
                             generator.generateSqlInstallScript();
                             generator.generateSqlUninstallScript();
@@ -2065,7 +2077,10 @@ namespace JStudio
             {
                 try
                 {
-                    saveAllFiles();
+                    if (!saveAllFiles())
+                    {
+                        return;
+                    }
                     Generator generator = new Generator();
                     generator.addCategoriesMenu();
                     loadAllFiles();
@@ -2162,7 +2177,10 @@ namespace JStudio
                            ResourceStrings.APPLICATION_NAME,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                         {
-                            saveAllFiles();
+                            if (!saveAllFiles())
+                            {
+                                return;
+                            }
                             Generator generator = new Generator();
                             generator.generateFrontendManagementForTable(table);
                             loadAllFiles();

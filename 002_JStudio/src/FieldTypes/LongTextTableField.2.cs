@@ -43,10 +43,8 @@ namespace JStudio.FieldTypes
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("\t\t\t\t<div class=\"control-group\">\n", new object[0]);
             object[] args = new object[] { this.strFieldName, Helper.xmlEscape(this.strLabel) };
-            // Doubled braces are String.Format escapes and come out as single braces in the
-            // template.
-            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\">{{$this->form->getLabel('{0}') us}}</div>\n", args);
-            builder.AppendFormat("\t\t\t\t\t<div class=\"controls\">{{$this->form->getInput('{0}\')}}</div>\n", this.strFieldName);
+            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\"><?php echo $this->form->getLabel('{0}'); ?></div>\n", args);
+            builder.AppendFormat("\t\t\t\t\t<div class=\"controls\"><?php echo $this->form->getInput('{0}'); ?></div>\n", this.strFieldName);
             builder.AppendFormat("\t\t\t\t</div>\n", new object[0]);
             return builder.ToString();
         }
@@ -108,8 +106,8 @@ namespace JStudio.FieldTypes
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("\t\t\t\t<div class=\"control-group\">\n", new object[0]);
             object[] args = new object[] { this.strFieldName, Helper.xmlEscape(this.strLabel) };
-            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\">{{$this->form->getLabel('{0}') us}}</div>\n", args);
-            builder.AppendFormat("\t\t\t\t\t<div class=\"controls\">{{$this->form->getInput('{0}\')}}</div>\n", this.strFieldName);
+            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\"><?php echo $this->form->getLabel('{0}'); ?></div>\n", args);
+            builder.AppendFormat("\t\t\t\t\t<div class=\"controls\"><?php echo $this->form->getInput('{0}'); ?></div>\n", this.strFieldName);
             builder.AppendFormat("\t\t\t\t</div>\n", new object[0]);
             return builder.ToString();
         }

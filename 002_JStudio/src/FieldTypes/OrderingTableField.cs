@@ -97,7 +97,7 @@ namespace JStudio.FieldTypes
                 builder.Append("\t\t\t\t\t\t\t$disabledLabel    = JText::_('JORDERINGDISABLED');\n");
                 builder.Append("\t\t\t\t\t\t\t$disableClassName = 'inactive tip-top';\n");
                 builder.Append("\t\t\t\t\t\tendif; ?>\n");
-                builder.Append("\t\t\t\t\t\t<span class=\"sortable-handler hasTooltip<?php echo $disableClassName?>\" title=\"<?php echo $disabledLabel?>\">\n");
+                builder.Append("\t\t\t\t\t\t<span class=\"sortable-handler hasTooltip <?php echo $disableClassName?>\" title=\"<?php echo $disabledLabel?>\">\n");
                 builder.Append("\t\t\t\t\t\t<i class=\"icon-menu\"></i>\n");
                 builder.Append("\t\t\t\t\t\t</span>\n");
                 builder.Append("\t\t\t\t\t\t<input type=\"text\" style=\"display:none\" name=\"order[]\" size=\"5\"\n");

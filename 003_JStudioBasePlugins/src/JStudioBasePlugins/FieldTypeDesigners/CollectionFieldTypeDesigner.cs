@@ -91,9 +91,9 @@ namespace JStudioBasePlugins.FieldTypeDesigners
             }
 
 
-            // The child controls are built here on every activation and removed again by
-            // Controls.Clear in deactivateDesigner; skipping that clear would leave duplicate
-            // controls with the same names in the group.
+            // The child controls are built here on every activation and disposed again in
+            // deactivateDesigner; skipping that would leave duplicate controls with the same names
+            // in the group.
             Control grpCustomFieldType = FindControl("grpCustomFieldType");
             if (grpCustomFieldType != null)
             {
@@ -202,6 +202,10 @@ namespace JStudioBasePlugins.FieldTypeDesigners
             GroupBox grpCustomFieldType = (GroupBox)FindControl("grpCustomFieldType");
             if (grpCustomFieldType != null)
             {
+                // The controls built in activateDesigner are disposed, which also releases the
+                // table combo's handler.
+                while (grpCustomFieldType.Controls.Count > 0)
+                    grpCustomFieldType.Controls[0].Dispose();
                 grpCustomFieldType.Controls.Clear();
                 grpCustomFieldType.Visible = false;
             }

@@ -66,8 +66,7 @@ namespace JStudioBasePlugins.FieldTypeDesigners
             {
                 control.Visible = true;
             }
-            // Each activation adds the SelectedIndexChanged handlers again, so the handlers can
-            // fire more than once after repeated activations.
+            // The SelectedIndexChanged handlers added here are removed again in deactivateDesigner.
             fillTablesCombo();
         }
 
@@ -77,6 +76,9 @@ namespace JStudioBasePlugins.FieldTypeDesigners
             if (control != null)
             {
                 control.Visible = false;
+                ((ComboBox)FindControl("cmbListTable")).SelectedIndexChanged -= cmbTableList_SelectedIndexChanged;
+                ((ComboBox)FindControl("cmbListKeyField")).SelectedIndexChanged -= cmbFieldList_SelectedIndexChanged;
+                ((ComboBox)FindControl("cmbListDisplayField")).SelectedIndexChanged -= cmbFieldList_SelectedIndexChanged;
             }
         }
 

@@ -72,8 +72,7 @@ namespace JStudioBasePlugins.FieldTypeDesigners
             if (grbListDB != null)
                 grbListDB.Visible = true;
 
-            // Each activation subscribes the handlers again, so repeated activations make them
-            // fire more than once per change.
+            // The handlers subscribed here are removed again in deactivateDesigner.
             fillTablesCombo();
         }
 
@@ -81,7 +80,12 @@ namespace JStudioBasePlugins.FieldTypeDesigners
         {
             Control grbListDB = FindControl("grbListDB");
             if (grbListDB != null)
+            {
                 grbListDB.Visible = false;
+                ((ComboBox)FindControl("cmbListTable")).SelectedIndexChanged -= new EventHandler(cmbTableList_SelectedIndexChanged);
+                ((ComboBox)FindControl("cmbListKeyField")).SelectedIndexChanged -= new EventHandler(cmbFieldList_SelectedIndexChanged);
+                ((ComboBox)FindControl("cmbListDisplayField")).SelectedIndexChanged -= new EventHandler(cmbFieldList_SelectedIndexChanged);
+            }
         }
 
         public override void readFieldData(TableField field)

@@ -53,7 +53,8 @@ namespace JStudioBasePlugins.FieldTypes
 			// "Shop", list "orders" and label "Lines" give the key COM_SHOP_LIST_ORDERS_LINES. The
 			// (int) cast keeps the id numeric in the URL, and htmlspecialchars escapes the
 			// translated label.
-			sb.AppendFormat("<?php echo \"<a href=\\\"index.php?option=com_{1}&view={2}&filter_{3}=\" . (int)($item->id) . \"\\\">\" . htmlspecialchars(JText::_(\"{0}\")) . \"</a>\"; ?>", url, strComponentName.ToLower(), ItemsType.ListController.ToLower(), ParentKeyField);
+			if (ItemsType != null)
+				sb.AppendFormat("<?php echo \"<a href=\\\"index.php?option=com_{1}&view={2}&filter_{3}=\" . (int)($item->id) . \"\\\">\" . htmlspecialchars(JText::_(\"{0}\")) . \"</a>\"; ?>", url, strComponentName.ToLower(), ItemsType.ListController.ToLower(), ParentKeyField);
 			sb.Append("\n");
 			sb.Append("\t\t\t\t</td>\n");
 
@@ -104,6 +105,7 @@ namespace JStudioBasePlugins.FieldTypes
 
 			set {
 				itemsType = value;
+				strItemsTypeName = value != null ? value.TableName : "";
 			}
 		}
 

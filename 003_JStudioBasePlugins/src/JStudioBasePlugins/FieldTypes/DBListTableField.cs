@@ -161,8 +161,8 @@ namespace JStudioBasePlugins.FieldTypes
         }
 
         /// <summary>
-        /// The form field carries the query as written in the designer; key_field and value_field
-        /// name the columns that query must return.
+        /// The form field carries the query as written in the designer, escaped for the attribute;
+        /// key_field and value_field name the columns that query must return.
         /// </summary>
         public override String getXmlFormField(ComponentTable table)
         {
@@ -198,7 +198,7 @@ namespace JStudioBasePlugins.FieldTypes
 
             stringBuilder.AppendFormat(
                 "\t\t\tquery=\"{0}\"\n",
-                strQuery
+                Helper.xmlEscape(strQuery)
             );
 
             stringBuilder.AppendFormat(

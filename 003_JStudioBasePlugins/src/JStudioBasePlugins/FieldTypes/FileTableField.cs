@@ -49,8 +49,8 @@ namespace JStudioBasePlugins.FieldTypes
 
         public override string generateFieldSQL()
         {
-            // The default value goes between quotes without escaping.
-            return string.Format("`{0}` VARCHAR( 1024 ) {1} NULL DEFAULT '{2}'", strFieldName, blnRequired ? "NOT" : "", strDefaultValue);
+            // The default value goes between quotes, its own quotes escaped.
+            return string.Format("`{0}` VARCHAR( 1024 ) {1} NULL DEFAULT '{2}'", strFieldName, blnRequired ? "NOT" : "", strDefaultValue.Replace("'", "\\'"));
         }
 
         public override string getXmlFormField(ComponentTable table)

@@ -128,7 +128,7 @@ namespace JStudioBasePlugins.FieldTypes
                 // "id" key.
                 result.AppendFormat(
                     "REFERENCES `{0}` (`id`) ON DELETE CASCADE;\n\n",
-                    strSourceTable.ToLower()
+                    tableSource.PhysicalName
                 );
                 result.AppendFormat(
                     "ALTER TABLE `{0}` ADD CONSTRAINT `{0}_{1}` FOREIGN KEY (`{1}`) ",

@@ -136,7 +136,7 @@ namespace JStudioBasePlugins.FieldTypes
                     string lang_str2 = string.Format("COM_{0}_{1}_{2}_{3}", prj.getComName().ToUpper(),
                         table.FormController.ToUpper(), makeSafeFileName(strLabel).ToUpper(), makeSafeFileName(option.Display).ToUpper());
                     
-                    sb.AppendFormat("\t\t\techo \"<option value=\\\"{0}\\\" \" . ($selectedValue == '{0}' ? \"selected\" : \"\") . \">\" . JText::_('{1}') . \"</option>\";\n", option.Value, lang_str2);
+                    sb.AppendFormat("\t\t\techo \"<option value=\\\"{0}\\\" \" . ($selectedValue == '{2}' ? \"selected\" : \"\") . \">\" . JText::_('{1}') . \"</option>\";\n", option.Value, lang_str2, option.Value.Replace("'", "\\'"));
                 }
                 sb.AppendFormat("\t\t\t?>\n");
                 sb.Append("\t\t</select>\n");
@@ -162,7 +162,7 @@ namespace JStudioBasePlugins.FieldTypes
                     if (fl_started) sb.Append("\t\t\t. ");
                     else { sb.Append("\t\t\t"); fl_started = true; }
 
-                    sb.AppendFormat("\"<option value=\\\"{0}\\\" \" . ($selectedValue == '{0}' ? \"selected\" : \"\") . \">\" . JText::_('{1}') . \"</option>\"\n", option.Value, lang_str2);
+                    sb.AppendFormat("\"<option value=\\\"{0}\\\" \" . ($selectedValue == '{2}' ? \"selected\" : \"\") . \">\" . JText::_('{1}') . \"</option>\"\n", option.Value, lang_str2, option.Value.Replace("'", "\\'"));
                 }
                 sb.Append("\t\t);\n");
             }
@@ -187,10 +187,11 @@ namespace JStudioBasePlugins.FieldTypes
 
             sb.AppendFormat("\t\t// Filter by {0}.\n", strLabel);
             sb.AppendFormat("\t\t${0} = $this->getState('filter.{0}');\n", strFieldName);
-            // A truthy check, so PHP's "0" and the empty string both disable the filter.
+            // Only an empty or missing value disables the filter, so an option whose value is "0"
+            // still filters.
             sb.Append("\t\tif ( $");
             sb.Append(strFieldName);
-            sb.Append(" ) {\n");
+            sb.Append(" != '' ) {\n");
             // The value is escaped with the database object and quoted, so it works for both INT
             // and VARCHAR columns.
             sb.AppendFormat("\t\t\t$query->where(\"a.{0} = '\". ( $db->escape( ${0} ) ) . \"'\" );\n",strFieldName);
