@@ -1988,9 +1988,9 @@ namespace JStudio
             strFileName = p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models" + Path.DirectorySeparatorChar + itemName.ToLower() + ".php";
             strControllerFolder = p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models";
             if (blnIsFrontEnd)
-                p.addSiteFolder(p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models");
+                p.addSiteFolder(strControllerFolder);
             else
-                p.addAdminFolder(p.ProjectFolder + Path.DirectorySeparatorChar + "files" + Path.DirectorySeparatorChar + folder + Path.DirectorySeparatorChar + "models");
+                p.addAdminFolder(strControllerFolder);
 
 
 
