@@ -1,7 +1,5 @@
 using JStudioBase.FieldTypes;
 using System.Windows.Forms;
-using System.Windows.Forms.Design.Behavior;
-using System.Windows.Forms.PropertyGridInternal;
 
 namespace JStudioBase.FieldTypeDesigners
 {
@@ -18,23 +16,23 @@ namespace JStudioBase.FieldTypeDesigners
         /// <returns></returns>
         protected Control FindControl( string strControlName )
         {
-            Form f = null;
+            Form editFieldForm = null;
             // If several edit field forms are open, the last one in OpenForms wins.
             foreach (Form form in Application.OpenForms)
             {
                 if (typeof(EditFieldForm).IsAssignableFrom(form.GetType()))
                 {
-                    f = form;
+                    editFieldForm = form;
                 }
             }
-            if (f != null )
+            if (editFieldForm != null )
             {
                 // Searches nested containers too; when names repeat, only the first match is
                 // returned.
-                Control[] o = f.Controls.Find(strControlName, true);
-                if (o.Length > 0)
+                Control[] foundControls = editFieldForm.Controls.Find(strControlName, true);
+                if (foundControls.Length > 0)
                 {
-                    return o[0];
+                    return foundControls[0];
                 }                
             }
             // Null when no edit field form is open or no control has that name, so callers must
