@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-using JStudioBase;
-
 namespace JStudioBase
 {
     /**
@@ -869,10 +867,10 @@ namespace JStudioBase
             String strAdminPath = Helper.getFolderPath(strBasePath + strAdminFolder);
 
             //Rem,ove the file
-            string strFileToAdd = Helper.substractPath(strAdminPath, strSqlFile);
+            string strFileToRemove = Helper.substractPath(strAdminPath, strSqlFile);
             // Removal matches the exact relative string that addSqlInstallFile stored. If the path
             // is not found, nothing is removed.
-            sqlInstallFiles.Remove(strFileToAdd);
+            sqlInstallFiles.Remove(strFileToRemove);
         }
 
         /** 
@@ -892,10 +890,10 @@ namespace JStudioBase
             String strAdminPath = Helper.getFolderPath(strBasePath + strAdminFolder);
 
             //Rem,ove the file
-            string strFileToAdd = Helper.substractPath(strAdminPath, strSqlFile);
+            string strFileToRemove = Helper.substractPath(strAdminPath, strSqlFile);
             // Removal matches the exact relative string that addSqlUninstallFile stored. If the
             // path is not found, nothing is removed.
-            sqlUninstallFiles.Remove(strFileToAdd);
+            sqlUninstallFiles.Remove(strFileToRemove);
         }
         
         /**
