@@ -1,7 +1,6 @@
 namespace JStudio
 {
     using JStudioBase;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Base file type. ToString returns the name, so that name is the text shown wherever instances

@@ -1,7 +1,6 @@
 namespace JStudio.FieldTypeDesigners
 {
     using JStudioBase.FieldTypeDesigners;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Designer for boolean fields. It creates BooleanTableField instances and claims only fields

@@ -1,7 +1,6 @@
 namespace JStudio.FieldTypeDesigners
 {
     using JStudioBase.FieldTypeDesigners;
-    using System.Runtime.CompilerServices;
 
     internal class DateTimeFieldTypeDesigner : CommonFieldTypeDesigner
     {

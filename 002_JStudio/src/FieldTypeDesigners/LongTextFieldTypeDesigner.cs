@@ -2,7 +2,6 @@ namespace JStudio.FieldTypeDesigners
 {
     using JStudioBase.FieldTypeDesigners;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using System.Xml;
 

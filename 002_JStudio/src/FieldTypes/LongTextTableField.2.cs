@@ -3,7 +3,6 @@ namespace JStudio.FieldTypes
     using JStudioBase;
     using JStudioBase.FieldTypes;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Text;
 
     internal partial class LongTextTableField : TableField
