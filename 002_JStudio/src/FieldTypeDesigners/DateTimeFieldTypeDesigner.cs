@@ -32,11 +32,11 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void activateDesigner()
         {
-            frmNewField thisPointer = frmNewField.thisPointer;
-            thisPointer.chkUseFilterControl.Checked = false;
-            thisPointer.chkUseFilterControl.Enabled = false;
-            thisPointer.chkUseInSearch.Checked = false;
-            thisPointer.chkUseInSearch.Enabled = true;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            newFieldWindow.chkUseFilterControl.Checked = false;
+            newFieldWindow.chkUseFilterControl.Enabled = false;
+            newFieldWindow.chkUseInSearch.Checked = false;
+            newFieldWindow.chkUseInSearch.Enabled = true;
         }
 
         public override string getTypeHint()

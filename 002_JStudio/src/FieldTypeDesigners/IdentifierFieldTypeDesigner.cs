@@ -10,11 +10,11 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void activateDesigner()
         {
-            frmNewField thisPointer = frmNewField.thisPointer;
-            thisPointer.chkUseFilterControl.Checked = false;
-            thisPointer.chkUseFilterControl.Enabled = false;
-            thisPointer.chkUseInSearch.Checked = false;
-            thisPointer.chkUseInSearch.Enabled = false;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            newFieldWindow.chkUseFilterControl.Checked = false;
+            newFieldWindow.chkUseFilterControl.Enabled = false;
+            newFieldWindow.chkUseInSearch.Checked = false;
+            newFieldWindow.chkUseInSearch.Enabled = false;
         }
 
         public override JStudioBase.FieldTypes.TableField createFieldData()

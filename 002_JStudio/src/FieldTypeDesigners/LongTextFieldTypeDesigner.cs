@@ -28,11 +28,11 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void activateDesigner()
         {
-            frmNewField thisPointer = frmNewField.thisPointer;
-            thisPointer.chkUseFilterControl.Checked = false;
-            thisPointer.chkUseFilterControl.Enabled = false;
-            thisPointer.chkUseInSearch.Checked = true;
-            thisPointer.chkUseInSearch.Enabled = true;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            newFieldWindow.chkUseFilterControl.Checked = false;
+            newFieldWindow.chkUseFilterControl.Enabled = false;
+            newFieldWindow.chkUseInSearch.Checked = true;
+            newFieldWindow.chkUseInSearch.Enabled = true;
             Control control = base.FindControl("grbLongText");
             if (control != null)
             {
@@ -59,11 +59,11 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void readFieldData(JStudioBase.FieldTypes.TableField field)
         {
-            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
-            frmNewField thisPointer = frmNewField.thisPointer;
-            field2.Columns = (int) thisPointer.nudLongTextColumns.Value;
-            field2.Rows = (int) thisPointer.nudLongTextRows.Value;
-            field2.UseHTMLEditor = thisPointer.chkHTMLEditor.Checked;
+            JStudio.FieldTypes.LongTextTableField longTextField = (JStudio.FieldTypes.LongTextTableField) field;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            longTextField.Columns = (int) newFieldWindow.nudLongTextColumns.Value;
+            longTextField.Rows = (int) newFieldWindow.nudLongTextRows.Value;
+            longTextField.UseHTMLEditor = newFieldWindow.chkHTMLEditor.Checked;
         }
 
         /// <summary>
@@ -72,11 +72,11 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void showFieldData(JStudioBase.FieldTypes.TableField field)
         {
-            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
-            frmNewField thisPointer = frmNewField.thisPointer;
-            thisPointer.nudLongTextColumns.Value = field2.Columns;
-            thisPointer.nudLongTextRows.Value = field2.Rows;
-            thisPointer.chkHTMLEditor.Checked = field2.UseHTMLEditor;
+            JStudio.FieldTypes.LongTextTableField longTextField = (JStudio.FieldTypes.LongTextTableField) field;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            newFieldWindow.nudLongTextColumns.Value = longTextField.Columns;
+            newFieldWindow.nudLongTextRows.Value = longTextField.Rows;
+            newFieldWindow.chkHTMLEditor.Checked = longTextField.UseHTMLEditor;
         }
 
         public override bool canHandleThisType(JStudioBase.FieldTypes.TableField field)
@@ -86,32 +86,32 @@ namespace JStudio.FieldTypeDesigners
 
         public override void saveToXml(XmlDocument xmlDocument, XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
         {
-            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Columns", field2.Columns.ToString());
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Rows", field2.Rows.ToString());
+            JStudio.FieldTypes.LongTextTableField longTextField = (JStudio.FieldTypes.LongTextTableField) field;
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Columns", longTextField.Columns.ToString());
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Rows", longTextField.Rows.ToString());
             // The flag is written as "Yes" or "No". readFromXml treats anything other than exactly
             // "Yes" as false.
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "HTML", field2.UseHTMLEditor ? "Yes" : "No");
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "HTML", longTextField.UseHTMLEditor ? "Yes" : "No");
         }
 
         public override void readFromXml(XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
         {
-            JStudio.FieldTypes.LongTextTableField field2 = (JStudio.FieldTypes.LongTextTableField) field;
+            JStudio.FieldTypes.LongTextTableField longTextField = (JStudio.FieldTypes.LongTextTableField) field;
             // The defaults are set before parsing so a failed parse leaves usable values. If
             // Columns parses but Rows fails, Columns keeps the parsed number and Rows stays 10.
-            field2.Columns = 80;
-            field2.Rows = 10;
+            longTextField.Columns = 80;
+            longTextField.Rows = 10;
             try
             {
                 // A missing attribute falls back to "80" or "10". Non-numeric or overflowing text
                 // throws, and the catch below swallows it.
-                field2.Columns = int.Parse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Columns", "80"));
-                field2.Rows = int.Parse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Rows", "10"));
+                longTextField.Columns = int.Parse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Columns", "80"));
+                longTextField.Rows = int.Parse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Rows", "10"));
             }
             catch (Exception)
             {
             }
-            field2.UseHTMLEditor = JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "HTML", "No") == "Yes";
+            longTextField.UseHTMLEditor = JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "HTML", "No") == "Yes";
         }
 
         public override string getTypeHint()

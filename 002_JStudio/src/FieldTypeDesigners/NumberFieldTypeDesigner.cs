@@ -37,14 +37,14 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void activateDesigner()
         {
-            frmNewField thisPointer = frmNewField.thisPointer;
-            thisPointer.cmbNumberType.Items.Clear();
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            newFieldWindow.cmbNumberType.Items.Clear();
             foreach (NumberTableField.eNumberType type in Enum.GetValues(typeof(NumberTableField.eNumberType)))
             {
-                thisPointer.cmbNumberType.Items.Add(new NumberTableField.NumberType(type));
+                newFieldWindow.cmbNumberType.Items.Add(new NumberTableField.NumberType(type));
             }
             showFieldData(createFieldData());
-            thisPointer.grbNumber.Visible = true;
+            newFieldWindow.grbNumber.Visible = true;
         }
 
         public override void deactivateDesigner()
@@ -54,42 +54,42 @@ namespace JStudio.FieldTypeDesigners
 
         public override void readFieldData(JStudioBase.FieldTypes.TableField field)
         {
-            NumberTableField field2 = (NumberTableField) field;
-            frmNewField thisPointer = frmNewField.thisPointer;
-            NumberTableField.NumberType type = thisPointer.cmbNumberType.SelectedItem as NumberTableField.NumberType;
+            NumberTableField numberField = (NumberTableField) field;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            NumberTableField.NumberType type = newFieldWindow.cmbNumberType.SelectedItem as NumberTableField.NumberType;
             if (type == null)
             {
                 throw new Exception(ResourceStrings.SELECT_NUMBER_TYPE);
             }
-            field2.Type = type.Type;
-            field2.Length = (int) thisPointer.nudNumberLength.Value;
-            field2.Precision = (int) thisPointer.nudNumberPrecision.Value;
-            field2.Unsigned = thisPointer.chkNumberUnsigned.Checked;
+            numberField.Type = type.Type;
+            numberField.Length = (int) newFieldWindow.nudNumberLength.Value;
+            numberField.Precision = (int) newFieldWindow.nudNumberPrecision.Value;
+            numberField.Unsigned = newFieldWindow.chkNumberUnsigned.Checked;
         }
 
         public override void showFieldData(JStudioBase.FieldTypes.TableField field)
         {
-            NumberTableField field2 = (NumberTableField) field;
-            frmNewField thisPointer = frmNewField.thisPointer;
-            foreach (NumberTableField.NumberType type in thisPointer.cmbNumberType.Items)
+            NumberTableField numberField = (NumberTableField) field;
+            frmNewField newFieldWindow = frmNewField.thisPointer;
+            foreach (NumberTableField.NumberType type in newFieldWindow.cmbNumberType.Items)
             {
-                if (type.Type == field2.Type)
+                if (type.Type == numberField.Type)
                 {
-                    thisPointer.cmbNumberType.SelectedItem = type;
+                    newFieldWindow.cmbNumberType.SelectedItem = type;
                 }
             }
-            thisPointer.nudNumberLength.Value = field2.Length;
-            thisPointer.nudNumberPrecision.Value = field2.Precision;
-            thisPointer.chkNumberUnsigned.Checked = field2.Unsigned;
+            newFieldWindow.nudNumberLength.Value = numberField.Length;
+            newFieldWindow.nudNumberPrecision.Value = numberField.Precision;
+            newFieldWindow.chkNumberUnsigned.Checked = numberField.Unsigned;
         }
 
         public override void saveToXml(XmlDocument xmlDocument, XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
         {
-            NumberTableField field2 = (NumberTableField) field;
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "NumberType", field2.Type.ToString());
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Length", field2.Length.ToString());
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Precision", field2.Precision.ToString());
-            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Unsigned", field2.Unsigned ? "Yes" : "No");
+            NumberTableField numberField = (NumberTableField) field;
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "NumberType", numberField.Type.ToString());
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Length", numberField.Length.ToString());
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Precision", numberField.Precision.ToString());
+            JStudioBase.Helper.addAttribute(xmlDocument, xmlNode, "Unsigned", numberField.Unsigned ? "Yes" : "No");
         }
 
         /// <summary>
@@ -97,16 +97,16 @@ namespace JStudio.FieldTypeDesigners
         /// </summary>
         public override void readFromXml(XmlNode xmlNode, JStudioBase.FieldTypes.TableField field)
         {
-            NumberTableField field2 = (NumberTableField) field;
+            NumberTableField numberField = (NumberTableField) field;
             NumberTableField.eNumberType type;
             int i;
             if (Enum.TryParse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "NumberType", ""), out type))
-                field2.Type = type;
+                numberField.Type = type;
             if (int.TryParse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Length", ""), out i))
-                field2.Length = i;
+                numberField.Length = i;
             if (int.TryParse(JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Precision", ""), out i))
-                field2.Precision = i;
-            field2.Unsigned = JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Unsigned", "No") == "Yes";
+                numberField.Precision = i;
+            numberField.Unsigned = JStudioBase.Helper.getXmlNodeStringAttribute(xmlNode, "Unsigned", "No") == "Yes";
         }
 
         public override string getTypeHint()
