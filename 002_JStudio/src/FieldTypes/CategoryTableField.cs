@@ -109,12 +109,12 @@ namespace JStudio.FieldTypes
         public override string getXmlFormField(ComponentTable table)
         {
             Project project = Project.Current();
-            string str = string.Format("COM_{0}_FORM_{1}_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
-            string str2 = string.Format("COM_{0}_FORM_{1}_{2}_DESC", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
+            string strLangKey = string.Format("COM_{0}_FORM_{1}_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
+            string strLangDescKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
             StringBuilder builder = new StringBuilder();
             // type="categorylist" with the extension attribute below restricts choices to this
             // component's categories.
-            builder.AppendFormat("\t\t<field name=\"{0}\" type=\"categorylist\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n\t\t\trequired=\"{3}\" filter=\"safehtml\" \n", new object[] { this.strFieldName, str, str2, this.blnRequired ? "true" : "false" });
+            builder.AppendFormat("\t\t<field name=\"{0}\" type=\"categorylist\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n\t\t\trequired=\"{3}\" filter=\"safehtml\" \n", this.strFieldName, strLangKey, strLangDescKey, this.blnRequired ? "true" : "false");
             builder.AppendFormat("\t\t\tdefault=\"{0}\"\n", Helper.xmlEscape(this.strDefaultValue));
             builder.AppendFormat("\t\t\textension=\"com_{0}\"\n", project.getComName().ToLower());
             if (this.blnReadOnly)

@@ -27,7 +27,7 @@ namespace JStudio.FieldTypes
             prj.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
 
 
-            string strLangDexcKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC",
+            string strLangDescKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC",
                 prj.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
 
 
@@ -43,7 +43,7 @@ namespace JStudio.FieldTypes
             sbText.AppendFormat("\t\t<field name=\"{0}\" type=\"calendar\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n\t\t\tclass=\"inputbox {4}\" required=\"{3}\" filter=\"safehtml\"\n"
                 , strFieldName
                 , strLangKey
-                , strLangDexcKey
+                , strLangDescKey
                 , blnRequired ? "true" : "false"
                 , strClass);
 

@@ -36,15 +36,11 @@ namespace JStudio.FieldTypes
 
         public override string getFormField(ComponentTable table)
         {
-            Project project = Project.Current();
-            string str = string.Format("COM_{0}_FORM_{1}_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
-            string str2 = string.Format("COM_{0}_FORM_{1}_{2}_DESC", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
             StringBuilder builder = new StringBuilder();
-            builder.AppendFormat("\t\t\t\t<div class=\"control-group\">\n", new object[0]);
-            object[] args = new object[] { this.strFieldName, Helper.xmlEscape(this.strLabel) };
-            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\"><?php echo $this->form->getLabel('{0}'); ?></div>\n", args);
+            builder.Append("\t\t\t\t<div class=\"control-group\">\n");
+            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\"><?php echo $this->form->getLabel('{0}'); ?></div>\n", this.strFieldName, Helper.xmlEscape(this.strLabel));
             builder.AppendFormat("\t\t\t\t\t<div class=\"controls\"><?php echo $this->form->getInput('{0}'); ?></div>\n", this.strFieldName);
-            builder.AppendFormat("\t\t\t\t</div>\n", new object[0]);
+            builder.Append("\t\t\t\t</div>\n");
             return builder.ToString();
         }
 
@@ -99,15 +95,11 @@ namespace JStudio.FieldTypes
 
         public override string getFullForm(ComponentTable table)
         {
-            Project project = Project.Current();
-            string str = string.Format("COM_{0}_FORM_{1}_{2}", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
-            string str2 = string.Format("COM_{0}_FORM_{1}_{2}_DESC", project.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
             StringBuilder builder = new StringBuilder();
-            builder.AppendFormat("\t\t\t\t<div class=\"control-group\">\n", new object[0]);
-            object[] args = new object[] { this.strFieldName, Helper.xmlEscape(this.strLabel) };
-            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\"><?php echo $this->form->getLabel('{0}'); ?></div>\n", args);
+            builder.Append("\t\t\t\t<div class=\"control-group\">\n");
+            builder.AppendFormat("\t\t\t\t\t<div class=\"control-label\"><?php echo $this->form->getLabel('{0}'); ?></div>\n", this.strFieldName, Helper.xmlEscape(this.strLabel));
             builder.AppendFormat("\t\t\t\t\t<div class=\"controls\"><?php echo $this->form->getInput('{0}'); ?></div>\n", this.strFieldName);
-            builder.AppendFormat("\t\t\t\t</div>\n", new object[0]);
+            builder.Append("\t\t\t\t</div>\n");
             return builder.ToString();
         }
 

@@ -74,7 +74,7 @@ namespace JStudio.FieldTypes
             prj.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
 
 
-            string strLangDexcKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC",
+            string strLangDescKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC",
                 prj.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
 
 
@@ -84,7 +84,7 @@ namespace JStudio.FieldTypes
             sbText.AppendFormat("\t\t<field name=\"{0}\" type=\"{3}\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n\t\t\tfilter=\"{4}\"\n"
                 , strFieldName
                 , strLangKey
-                , strLangDexcKey,this.blnUseHTMLEditor?"editor":"textarea"
+                , strLangDescKey,this.blnUseHTMLEditor?"editor":"textarea"
                 ,this.blnUseHTMLEditor?"none":"safehtml");
             // This line ends without a newline, so default= is emitted on the same line after
             // cols.

@@ -174,7 +174,7 @@ namespace JStudio.FieldTypes
                 sb.AppendFormat("\t\t\tclass=\"{0}\"\n", strInputClass);
             }
 
-            sb.AppendFormat("\t\t\tfilter=\"{0}\" required=\"{1}\" />\n", strFilter.ToString(), blnRequired ? "true" : "false");
+            sb.AppendFormat("\t\t\tfilter=\"{0}\" required=\"{1}\" />\n", strFilter, blnRequired ? "true" : "false");
 
             return sb.ToString();
         }

@@ -139,7 +139,7 @@ namespace JStudio.FieldTypes
             string strLangKey = string.Format("COM_{0}_FORM_{1}_{2}",
             prj.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
 
-            string strLangDexcKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC",
+            string strLangDescKey = string.Format("COM_{0}_FORM_{1}_{2}_DESC",
                 prj.getComName().ToUpper(), table.ListController.ToUpper(), Helper.clearSpaces(this.strLabel).ToUpper());
 
             StringBuilder sbText = new StringBuilder();
@@ -148,7 +148,7 @@ namespace JStudio.FieldTypes
             sbText.AppendFormat("\t\t<field name=\"{0}\" type=\"list\" label=\"{1}\"\n\t\t\tdescription=\"{2}\"\n"
                 , strFieldName
                 , strLangKey
-                , strLangDexcKey);
+                , strLangDescKey);
 
             sbText.AppendFormat("\t\t\tdefault=\"{0}\"\n", Helper.xmlEscape(strDefaultValue));
             if (blnReadOnly)
