@@ -27,7 +27,7 @@ namespace JStudio
             base.SuspendLayout();
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(0x1cd, 0xfb);
+            this.ClientSize = new Size(461, 251);
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.MaximizeBox = false;
             base.Name = "frmNewModule";
