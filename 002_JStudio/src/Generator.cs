@@ -40,7 +40,6 @@ namespace JStudio
             Project p = JStudioBase.Project.Current();
 
 
-            Stream jsample = Assembly.GetExecutingAssembly().GetManifestResourceStream("JStudio.GenerationSamples.sample25.zip");
             this.createProjectFolder();
             this.createProjectXML();
 

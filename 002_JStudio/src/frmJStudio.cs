@@ -2046,8 +2046,8 @@ namespace JStudio
                             TreeNode backEndNode = null;
                             foreach (TreeNode node in nodeFiles.Nodes)
                             {
-                                TreeNodeInfo info2 = (TreeNodeInfo)node.Tag;
-                                if (info2.NodeType == ItemType.AdminRootFolder)
+                                TreeNodeInfo folderInfo = (TreeNodeInfo)node.Tag;
+                                if (folderInfo.NodeType == ItemType.AdminRootFolder)
                                 {
                                     backEndNode = node;
                                     break;
@@ -2187,8 +2187,8 @@ namespace JStudio
                             TreeNode frontEndNode = null;
                             foreach (TreeNode node in nodeFiles.Nodes)
                             {
-                                TreeNodeInfo info2 = (TreeNodeInfo)node.Tag;
-                                if (info2.NodeType == ItemType.SiteRootFolder)
+                                TreeNodeInfo folderInfo = (TreeNodeInfo)node.Tag;
+                                if (folderInfo.NodeType == ItemType.SiteRootFolder)
                                 {
                                     frontEndNode = node;
                                     break;
