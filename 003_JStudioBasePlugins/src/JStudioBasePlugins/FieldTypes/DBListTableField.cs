@@ -168,14 +168,14 @@ namespace JStudioBasePlugins.FieldTypes
         {
             Project project = Project.Current();
 
-            String strName = String.Format(
+            String strLangKey = String.Format(
                 "COM_{0}_FORM_{1}_{2}",
                 project.getComName().ToUpper(),
                 table.ListController.ToUpper(),
                 Helper.clearSpaces(strLabel).ToUpper()
             );
 
-            String strDefinition = String.Format(
+            String strLangDescKey = String.Format(
                 "COM_{0}_FORM_{1}_{2}_DESC",
                 project.getComName().ToUpper(),
                 table.ListController.ToUpper(),
@@ -189,8 +189,8 @@ namespace JStudioBasePlugins.FieldTypes
                 "\t\t\tdescription=\"{2}\"\n" +
                 "\t\t\trequired=\"{3}\" filter=\"safehtml\" \n",
                 strFieldName,
-                strName,
-                strDefinition,
+                strLangKey,
+                strLangDescKey,
                 blnRequired ? "true" : "false"
             );
 
@@ -311,15 +311,15 @@ namespace JStudioBasePlugins.FieldTypes
 
             // Non-word characters are removed from both parts, e.g. label "Author" gives "Author"
             // and "- Select Author -" gives "SelectAuthor".
-            String sanitizedLabelDisplay1 = new Regex(@"\W").Replace(strLabel, "");
-            String globalVariableName1 = String.Format("- Select {0} -", strLabel);
-            String sanitizedLabel1 = new Regex(@"\W").Replace(globalVariableName1, "");
-            String globalVariableName = String.Format(
+            String safe_label = new Regex(@"\W").Replace(strLabel, "");
+            String select_text = String.Format("- Select {0} -", strLabel);
+            String safe_select_text = new Regex(@"\W").Replace(select_text, "");
+            String lang_str = String.Format(
                 "COM_{0}_{1}_{2}_{3}",
                 project.getComName().ToUpper(),
                 table.FormController.ToUpper(),
-                sanitizedLabelDisplay1.ToUpper(),
-                sanitizedLabel1.ToUpper()
+                safe_label.ToUpper(),
+                safe_select_text.ToUpper()
             );
 
             StringBuilder builder = new StringBuilder();
@@ -335,7 +335,7 @@ namespace JStudioBasePlugins.FieldTypes
                 );
                 builder.AppendFormat(
                     "\t\t\t<option value=\"\"><?php echo JText::_('{0}');?></option>\n",
-                    globalVariableName
+                    lang_str
                 );
                 builder.Append("\t\t\t<?php\n");
                 builder.AppendFormat(
@@ -365,7 +365,7 @@ namespace JStudioBasePlugins.FieldTypes
                 builder.Append("\t\tJHtmlSidebar::addFilter(\n");
                 builder.AppendFormat(
                     "\t\t\tJText::_('{0}'),\n",
-                    globalVariableName
+                    lang_str
                 );
                 builder.AppendFormat(
                     "\t\t\t'filter_{0}',\n",

@@ -49,14 +49,14 @@ namespace JStudioBasePlugins.FieldTypes
         {
             Project project = Project.Current();
 
-            String strName = String.Format(
+            String strLangKey = String.Format(
                 "COM_{0}_FORM_{1}_{2}",
                 project.getComName().ToUpper(),
                 table.ListController.ToUpper(),
                 Helper.clearSpaces(strLabel).ToUpper()
             );
 
-            String strDefinition = String.Format(
+            String strLangDescKey = String.Format(
                 "COM_{0}_FORM_{1}_{2}_DESC",
                 project.getComName().ToUpper(),
                 table.ListController.ToUpper(),
@@ -68,8 +68,8 @@ namespace JStudioBasePlugins.FieldTypes
                 "\t\t<field name=\"{0}\" type=\"moptionlist\" label=\"{1}\"\n" +
                 "\t\t\tdescription=\"{2}\"\n",
                 strFieldName,
-                strName,
-                strDefinition
+                strLangKey,
+                strLangDescKey
             );
             stringBuilder.AppendFormat(
                 "\t\t\tdefault=\"{0}\"\n",
@@ -92,7 +92,7 @@ namespace JStudioBasePlugins.FieldTypes
             // option text, e.g. "COM_BOOKS_BOOK_GENRE_FICTION".
             foreach (OptionListTableField.OptionItem optionItem in listItems)
             {
-                String listDisplayLanguaFileName = String.Format(
+                String lang_str = String.Format(
                     "COM_{0}_{1}_{2}_{3}",
                     project.getComName().ToUpper(),
                     table.FormController.ToUpper(),
@@ -102,7 +102,7 @@ namespace JStudioBasePlugins.FieldTypes
                 stringBuilder.AppendFormat(
                     "\t\t\t<option value=\"{0}\">{1}</option>\n",
                     Helper.xmlEscape(optionItem.Value),
-                    listDisplayLanguaFileName
+                    lang_str
                 );
             }
             stringBuilder.Append("\t\t</field>\n");
