@@ -42,19 +42,19 @@ namespace JStudioBasePlugins.FieldTypes
 		public override string getListColumnCell(ComponentTable table, bool blnEditLink)
 		{
 			Project project = Project.Current();
-			string url, strComponentName;
+			string strLangKey, strComponentName;
 			StringBuilder sb = new StringBuilder();
 
 			sb.Append("\t\t\t\t<td>\n");
 			sb.Append("\t\t\t\t");
 			strComponentName = Helper.clearSpaces(project.ProjectName);
-			url = "COM_" + strComponentName.ToUpper() + "_LIST_" + table.ListController.ToUpper() + "_" + strLabel.ToUpper();
+			strLangKey = "COM_" + strComponentName.ToUpper() + "_LIST_" + table.ListController.ToUpper() + "_" + strLabel.ToUpper();
 			// Builds a link to the child list filtered by this row's id. For example, component
 			// "Shop", list "orders" and label "Lines" give the key COM_SHOP_LIST_ORDERS_LINES. The
 			// (int) cast keeps the id numeric in the URL, and htmlspecialchars escapes the
 			// translated label.
 			if (ItemsType != null)
-				sb.AppendFormat("<?php echo \"<a href=\\\"index.php?option=com_{1}&view={2}&filter_{3}=\" . (int)($item->id) . \"\\\">\" . htmlspecialchars(JText::_(\"{0}\")) . \"</a>\"; ?>", url, strComponentName.ToLower(), ItemsType.ListController.ToLower(), ParentKeyField);
+				sb.AppendFormat("<?php echo \"<a href=\\\"index.php?option=com_{1}&view={2}&filter_{3}=\" . (int)($item->id) . \"\\\">\" . htmlspecialchars(JText::_(\"{0}\")) . \"</a>\"; ?>", strLangKey, strComponentName.ToLower(), ItemsType.ListController.ToLower(), ParentKeyField);
 			sb.Append("\n");
 			sb.Append("\t\t\t\t</td>\n");
 

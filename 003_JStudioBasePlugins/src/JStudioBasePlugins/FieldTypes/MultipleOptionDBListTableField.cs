@@ -58,9 +58,9 @@ namespace JStudioBasePlugins.FieldTypes
             Project project = Project.Current();
             ComponentTable tableSource = project.getTableByName(strSourceTable);
             ComponentTable tableTarget = project.getTableByName(strTable);
-            StringBuilder builder = new StringBuilder();
+            StringBuilder linkTable = new StringBuilder();
 
-            builder.AppendFormat(
+            linkTable.AppendFormat(
                 "{0}_{1}",
                 tableSource.PhysicalName,
                 strFieldName
@@ -89,7 +89,7 @@ namespace JStudioBasePlugins.FieldTypes
             StringBuilder result = new StringBuilder();
             result.AppendFormat(
                 "\nCREATE TABLE IF NOT EXISTS `{0}` (\n",
-                builder.ToString()
+                linkTable.ToString()
             );
 
             result.AppendFormat(
@@ -121,7 +121,7 @@ namespace JStudioBasePlugins.FieldTypes
 
                 result.AppendFormat(
                     "ALTER TABLE `{0}` ADD CONSTRAINT `{0}_{1}` FOREIGN KEY (`{1}`) ",
-                    builder.ToString(),
+                    linkTable.ToString(),
                     strSourceTableSafe
                 );
                 // Deleting an owner row cascades to its link rows; the owner is taken to have an
@@ -132,7 +132,7 @@ namespace JStudioBasePlugins.FieldTypes
                 );
                 result.AppendFormat(
                     "ALTER TABLE `{0}` ADD CONSTRAINT `{0}_{1}` FOREIGN KEY (`{1}`) ",
-                    builder.ToString(),
+                    linkTable.ToString(),
                     strFieldName
                 );
                 result.AppendFormat(
@@ -177,22 +177,22 @@ namespace JStudioBasePlugins.FieldTypes
         {
             Project project = Project.Current();
 
-            String strName = String.Format(
+            String strLangKey = String.Format(
                 "COM_{0}_FORM_{1}_{2}",
                 project.getComName().ToUpper(),
                 table.ListController.ToUpper(),
                 Helper.clearSpaces(strLabel).ToUpper()
             );
 
-            String strDefinition = String.Format(
+            String strLangDescKey = String.Format(
                 "COM_{0}_FORM_{1}_{2}_DESC",
                 project.getComName().ToUpper(),
                 table.ListController.ToUpper(),
                 Helper.clearSpaces(strLabel).ToUpper()
             );
 
-            StringBuilder builder = new StringBuilder();
-            builder.AppendFormat(
+            StringBuilder linkTable = new StringBuilder();
+            linkTable.AppendFormat(
                     "{0}_{1}",
                     table.PhysicalName,
                     strFieldName
@@ -204,8 +204,8 @@ namespace JStudioBasePlugins.FieldTypes
                 "\t\t<field name=\"{0}\" type=\"moptiondb\" label=\"{1}\"\n" +
                 "\t\t\tdescription=\"{2}\"\n",
                 strFieldName,
-                strName,
-                strDefinition
+                strLangKey,
+                strLangDescKey
             );
 
             result.AppendFormat(
@@ -216,7 +216,7 @@ namespace JStudioBasePlugins.FieldTypes
                 "\t\t\tkey_field=\"{0}\" display_field=\"{1}\" rel_table=\"{2}\"\n",
                 strKeyField,
                 strDisplayField,
-                builder.ToString()
+                linkTable.ToString()
             );
             result.AppendFormat(
                 "\t\t\tparent_key=\"{0}\" foreign_key=\"{1}\"\n",
@@ -249,8 +249,8 @@ namespace JStudioBasePlugins.FieldTypes
         public override string getAfterSaveCode(ComponentTable table)
         {
             Project project = Project.Current();
-            StringBuilder builder1 = new StringBuilder();
-            builder1.AppendFormat(
+            StringBuilder linkTable = new StringBuilder();
+            linkTable.AppendFormat(
                 "{0}_{1}",
                 table.PhysicalName,
                 strFieldName
@@ -268,7 +268,7 @@ namespace JStudioBasePlugins.FieldTypes
             builder.AppendFormat(
                 "\t\t{0}Helper::saveForeignFields($id, \"{3}\", \"{1}\", \"{2}\", $checks);\n",
                 project.getComName(),
-                builder1.ToString(),
+                linkTable.ToString(),
                 strFieldName,
                 strSourceTableSafe
             );
